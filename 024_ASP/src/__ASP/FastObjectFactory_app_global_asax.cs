@@ -1,0 +1,17 @@
+namespace __ASP
+{
+	internal class FastObjectFactory_app_global_asax
+	{
+		/// <summary>
+		/// Private, so the factory is never instantiated; its member is static.
+		/// </summary>
+		private FastObjectFactory_app_global_asax()
+		{
+		}
+
+		private static object Create_ASP_global_asax()
+		{
+			return new ASP.global_asax();
+		}
+	}
+}

@@ -1523,7 +1523,7 @@ public class DBComponents
     public DataTable VerifyLoginData(string UserID, string Password)
     {
         Database db = DatabaseFactory.CreateDatabase();
-        string strSQL = "Select UserID,UserName,UserType from WPT_Users where UserId=@UserId and Password=@Password COLLATE SQL_Latin1_General_CP1_CS_AS";
+        string strSQL = "Select UserID,UserName,UserType from WPT_Users where UserId=@UserId and Password=@Password COLLATE utf8mb4_bin";
         DbCommand dbcommand = db.GetSqlStringCommand(strSQL); 
         db.AddInParameter(dbcommand, "@UserID", DbType.String, UserID);
         db.AddInParameter(dbcommand, "@Password", DbType.String, Password);

@@ -9,3 +9,6 @@ INSERT INTO WPT_NetworkSettings (ID, NetworkID, SetPointMinVal, SetPointMaxVal, 
   AmbLowLimit, AmbHighLimit, PressureLowLimit, PressureHighLimit, BatteryAlarmLimit)
 VALUES (1, 1, 55, 85, 2, 2, 50, 90, 0, 30, 75);
 INSERT INTO WPT_SysConfig (ConfigName, ConfigValue) VALUES ('BACnetRestartFlag', '0');
+INSERT INTO WPT_AlarmTypes (ID, AlarmType) VALUES
+  (1, 'Low Battery'), (2, 'High Zone Temperature'), (3, 'Low Zone Temperature'),
+  (4, 'Setpoint Out of Range'), (5, 'Node Not Reporting'), (6, 'Occupancy Override');

@@ -132,9 +132,9 @@ namespace WPT.Tests
             if (shortName.StartsWith("__"))
                 return shortName;
             string suffix = shortName.Replace('_', '$');
-            foreach (Match m in Regex.Matches(Html, "name=\"([^\"]+)\""))
+            foreach (Match m in Regex.Matches(Html, "name=\"([^\"]+)\"|__doPostBack\\(&#39;([^&]+)&#39;"))
             {
-                string name = m.Groups[1].Value;
+                string name = m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value;
                 if (name == shortName || name.EndsWith("$" + shortName) || name.Replace('_', '$').EndsWith("$" + suffix))
                     return name;
             }
@@ -148,11 +148,11 @@ namespace WPT.Tests
             return m.Success ? TagAttr(m.Value, attribute) : null;
         }
 
-        /// <summary>The inner text of the element whose id ends with the given id.</summary>
+        /// <summary>The inner text of the element whose id ends with the given id, its tags and runs of white space made one space.</summary>
         public string Text(string id)
         {
             Match m = Regex.Match(Html, "<(\\w+)[^>]*id=\"[^\"]*" + Regex.Escape(id) + "\"[^>]*>(.*?)</\\1>", RegexOptions.Singleline);
-            return m.Success ? HttpUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, "<[^>]*>", "")).Trim() : null;
+            return m.Success ? Regex.Replace(HttpUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, "<[^>]*>", " ")), "\\s+", " ").Trim() : null;
         }
 
         private static string TagAttr(string tag, string attribute)
@@ -177,6 +177,11 @@ namespace WPT.Tests
                 c.Open();
                 return Command(c, sql, args).ExecuteScalar();
             }
+        }
+
+        public static int Int(string sql, params object[] args)
+        {
+            return Convert.ToInt32(Scalar(sql, args));
         }
 
         /// <summary>The rows of a query, each as its columns' values.</summary>

@@ -977,7 +977,7 @@ public class DBComponents
     {
         Database db = DatabaseFactory.CreateDatabase();
         string strSQL = String.Format("SELECT DISTINCT a.[NodeGroupID] ,a.[NodeID],b.NodeName,b.IsDeadband,c.IsToDEnabled FROM [WPT_NodeGroupDetails] a INNER JOIN WPT_Nodes b ON " +
-                      "a.NodeID=b.ID JOIN WPT_NodeGroupSetPoint c on c.NodeGroupID=a.NodeGroupID WHERE a.NodeGroupID={0} AND b.NetworkID=(SELECT TOP 1 ID FROM WPT_Hub) ORDER BY a.[NodeID]", NodeGroupID);
+                      "a.NodeID=b.ID JOIN WPT_NodeGroupSetPoint c on c.NodeGroupID=a.NodeGroupID WHERE a.NodeGroupID={0} AND b.NetworkID=(SELECT ID FROM WPT_Hub LIMIT 1) ORDER BY a.[NodeID]", NodeGroupID);
         if (NodeGroupID == 9999)
         {
             strSQL = "SELECT DISTINCT a.[NodeGroupID] ,a.[NodeID],b.NodeName,b.IsDeadband FROM [WPT_NodeGroupDetails] a INNER JOIN WPT_Nodes b ON " +
@@ -1094,7 +1094,7 @@ public class DBComponents
     {
         
         Database db = DatabaseFactory.CreateDatabase();
-        string strSQL = String.Format("Select TOP 1 SetTemp,AmbientTemp,DeadbandSpan from WPT_FwdChannelData Where OrginatorID={0} ORDER BY CreatedTime DESC",nodeID);
+        string strSQL = String.Format("Select SetTemp,AmbientTemp,DeadbandSpan from WPT_FwdChannelData Where OrginatorID={0} ORDER BY CreatedTime DESC LIMIT 1",nodeID);
         DbCommand dbcommand = db.GetSqlStringCommand(strSQL);
 
         DataSet ds = db.ExecuteDataSet(dbcommand);
@@ -1264,7 +1264,7 @@ public class DBComponents
 			                                    SELECT NodeGroupID, Count(NodeCount) as TypeCount, MAX(NodeCount*IsDeadBand) as IsDeadBand
 			                                    from
 			                                    ( 
-				                                    SELECT	a.[NodeGroupID], Count(a.[NodeID]) as NodeCount, ISNULL(b.IsDeadband, 0) as IsDeadBand 
+				                                    SELECT	a.[NodeGroupID], Count(a.[NodeID]) as NodeCount, IFNULL(b.IsDeadband, 0) as IsDeadBand 
 				                                    FROM	[WPT_NodeGroupDetails] a 
 					                                    JOIN WPT_Nodes b 
 						                                    ON a.NodeID = b.ID 
@@ -1409,7 +1409,7 @@ public class DBComponents
             strSQL = " SELECT DISTINCT a.[NodeGroupID] ,a.[NodeID],b.NodeName,b.IsDeadband,fwd.NetworkId " +
              " FROM [WPT_NodeGroupDetails] a INNER JOIN WPT_Nodes b ON a.NodeID=b.ID " +
              " JOIN ( select HopCount, NetworkID, OrginatorID, RoutingInfo,ProcessStatusID FROM WPT_FwdChannelData) fwd ON fwd.OrginatorID=a.NodeID " +
-             " WHERE a.NodeGroupID=" + NodeGroupID + " AND b.NetworkID=(SELECT TOP 1 ID FROM WPT_Hub) and fwd.ProcessStatusID=2410 ORDER BY a.[NodeID] ";
+             " WHERE a.NodeGroupID=" + NodeGroupID + " AND b.NetworkID=(SELECT ID FROM WPT_Hub LIMIT 1) and fwd.ProcessStatusID=2410 ORDER BY a.[NodeID] ";
 
             DbCommand dbcommand = db.GetSqlStringCommand(strSQL);
             DataSet dsHubDet = null;

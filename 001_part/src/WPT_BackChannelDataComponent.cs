@@ -44,8 +44,81 @@ namespace WPT_BackChannelDataComponent
     /// </summary>
     public class BCDCommandBuilder
     {
+        private int intParam1;
+        private int intParam2;
+        private string strErrorMessage = "";
+
         public BCDCommandBuilder()
         {
+        }
+
+        /// <summary>
+        /// First parameter of the next command
+        /// </summary>
+        public int Param1
+        {
+            get { return intParam1; }
+            set { intParam1 = value; }
+        }
+
+        /// <summary>
+        /// Second parameter of the next command
+        /// </summary>
+        public int Param2
+        {
+            get { return intParam2; }
+            set { intParam2 = value; }
+        }
+
+        public string ErrorMessage
+        {
+            get { return strErrorMessage; }
+        }
+
+        /// <summary>
+        /// To queue a command with Param1 and Param2 for a node, or for each member of a node group when nodeID is 0
+        /// </summary>
+        public bool SendBCDCommand(int nodeID, int nodeGroupID, int command)
+        {
+            strErrorMessage = "";
+            try
+            {
+                if (nodeID > 0)
+                {
+                    QueueCommand(nodeID, command);
+                }
+                else
+                {
+                    DataSet ds = new DBComponent().GetNodeGroupDetails(nodeGroupID);
+                    if (ds.Tables[0].Rows.Count == 0)
+                    {
+                        strErrorMessage = "The node group has no nodes.";
+                        return false;
+                    }
+                    foreach (DataRow dr in ds.Tables[0].Rows)
+                    {
+                        QueueCommand(int.Parse(dr["NodeID"].ToString()), command);
+                    }
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                strErrorMessage = ex.Message;
+                return false;
+            }
+        }
+
+        private void QueueCommand(int nodeID, int command)
+        {
+            Database db = DatabaseFactory.CreateDatabase();
+            DbCommand dbcommand = db.GetSqlStringCommand("INSERT INTO WPT_BackChannelData (NodeID, Command, Param1, Param2, StatusID, CreatedTime) " +
+                                                         "VALUES (@NodeID, @Command, @Param1, @Param2, 0, NOW())");
+            db.AddInParameter(dbcommand, "@NodeID", DbType.Int32, nodeID);
+            db.AddInParameter(dbcommand, "@Command", DbType.Int32, command);
+            db.AddInParameter(dbcommand, "@Param1", DbType.Int32, intParam1);
+            db.AddInParameter(dbcommand, "@Param2", DbType.Int32, intParam2);
+            db.ExecuteNonQuery(dbcommand);
         }
 
         /// <summary>

@@ -58,6 +58,8 @@ public partial class Commands_NodeStatus: System.Web.UI.UserControl
        
         DataTable dtNodeStatusTable = new DataTable();
         dtNodeStatusTable = objDBComponents.GetNodeStatusData(Session["TempUnitF"].ToString()).Tables[0];
+        if (ViewState["SortExpression"] != null)
+            dtNodeStatusTable.DefaultView.Sort = ViewState["SortExpression"] + " " + ViewState["SortDirection"];
         Session["NodeStatusTable"] = dtNodeStatusTable;
         gvNodeStatus.DataSource = dtNodeStatusTable;
         gvNodeStatus.DataBind();       

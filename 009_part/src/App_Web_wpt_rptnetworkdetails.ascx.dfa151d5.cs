@@ -77,7 +77,7 @@ public class WPT_RptNetworkDetails : System.Web.UI.UserControl {
     protected void Update_Button_Click(object sender, System.EventArgs e) {
             Microsoft.Win32.RegistryKey myKey;
             string temp = "1";
-            myKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Cypress_WPT", true);
+            myKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\BelmeTec", true);
             // Any selection other than "°C" is stored as "1" (Fahrenheit).
             if ((this.TempDisplay_DropDownList.SelectedValue == "°C")) {
                 temp = "0";

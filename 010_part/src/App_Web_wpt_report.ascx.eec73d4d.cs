@@ -10,9 +10,9 @@ using System.Web.UI.HtmlControls;
 public class NodeMonitorTab_WPT_Report : System.Web.UI.UserControl
 {
     protected System.Web.UI.WebControls.Menu Menu3;
-    protected WPT_RptDailyPerformanceMixed WPT_RptDailyPerformance1;
+    protected WPT_RptDailyPerformanceMixed_Archive WPT_RptDailyPerformance1;
     protected System.Web.UI.WebControls.View Tab1;
-    protected WPT_TableAlarmDetails WPT_TableAlarmDetails1;
+    protected WPT_RptOccOverrideAlarm WPT_TableAlarmDetails1;
     protected System.Web.UI.WebControls.View Tab2;
     protected WPT_RptOccOverrideAlarm WPT_RptOccOverrideAlarm1;
     protected System.Web.UI.WebControls.View Tab3;

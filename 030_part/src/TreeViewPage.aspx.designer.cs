@@ -11,13 +11,13 @@ public partial class TreeViewPage
     protected System.Web.UI.WebControls.HiddenField hdnGroupValue;
     protected System.Web.UI.WebControls.HiddenField hdnTreeViewChange;
     protected System.Web.UI.WebControls.HiddenField hdnNodeDetail;
-    protected GroupInfo_NodeMonitorMixed NodeMonitor1;
+    protected GroupInfo_NodeMonitor NodeMonitor1;
     protected System.Web.UI.WebControls.View Dashboard;
     protected GroupInfo_ChangeSetPoint ChangeSetPoint1;
     protected System.Web.UI.WebControls.View ChangeSetpoint;
     protected NodeMonitorTab_WPT_Report WPT_Report1;
     protected System.Web.UI.WebControls.View Reports;
-    protected GroupInfo_NetworkMonitor NetworkMonitor1;
+    protected Commands_NodeStatus NetworkMonitor1;
     protected System.Web.UI.WebControls.View RepeaterHealth;
     protected NodeMonitorTab_Search Search1;
     protected System.Web.UI.WebControls.View View1;

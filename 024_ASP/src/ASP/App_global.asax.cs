@@ -43,8 +43,7 @@ namespace ASP
 				while (exc.InnerException != null) 
 				{
 					// Only the first inner exception's message is checked for these texts.
-					// Response.Redirect(string) ends the response by throwing, so either branch
-					// leaves the loop.
+					// Either branch leaves the loop after its redirect.
 					if (exc.InnerException.Message.Contains("error: 26") || exc.InnerException.Message.Contains("error: 40"))
 					{
 						WPT_Common wpt = new WPT_Common(); 
@@ -53,10 +52,12 @@ namespace ASP
 						wpt.StartService("MSSQLSERVER", 2000); 			
 												
 						Response.Redirect ("default.aspx");
+						return;
 					}
 					else
 					{
 						Response.Redirect ("WPT_InternalError.aspx");
+						return;
 					}
 				}
 			}

@@ -1,0 +1,79 @@
+// Stand-in for the AjaxControlToolkit extenders, which cannot be had here. Only the members the program
+// uses. The calendar and the key filter render nothing (dates and numbers are typed into their boxes);
+// the numeric up/down extender renders a few lines of script that step its box within Minimum and Maximum.
+using System;
+using System.Globalization;
+using System.Web.UI;
+
+namespace AjaxControlToolkit
+{
+    /// <summary>Base of the extenders: the control they extend, and whether they act.</summary>
+    public abstract class ExtenderControlBase : Control
+    {
+        public string TargetControlID { get; set; }
+
+        private bool enabled = true;
+        public bool Enabled
+        {
+            get { return enabled; }
+            set { enabled = value; }
+        }
+
+        /// <summary>The client id of a control beside this extender, or the id itself when there is none.</summary>
+        protected string ClientIdOf(string id)
+        {
+            Control control = NamingContainer.FindControl(id);
+            return control == null ? id : control.ClientID;
+        }
+    }
+
+    public class CalendarExtender : ExtenderControlBase
+    {
+        public string PopupButtonID { get; set; }
+        public string Format { get; set; }
+    }
+
+    [Flags]
+    public enum FilterTypes
+    {
+        Custom = 1,
+        Numbers = 2,
+        UppercaseLetters = 4,
+        LowercaseLetters = 8
+    }
+
+    public class FilteredTextBoxExtender : ExtenderControlBase
+    {
+        public FilterTypes FilterType { get; set; }
+        public string ValidChars { get; set; }
+    }
+
+    public class NumericUpDownExtender : ExtenderControlBase
+    {
+        public double Minimum { get; set; }
+        public double Maximum { get; set; }
+        public double Step { get; set; }
+        public int Width { get; set; }
+        public string TargetButtonUpID { get; set; }
+        public string TargetButtonDownID { get; set; }
+
+        public NumericUpDownExtender()
+        {
+            Minimum = double.MinValue;
+            Maximum = double.MaxValue;
+            Step = 1;
+        }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            if (!Enabled || string.IsNullOrEmpty(TargetButtonUpID) || string.IsNullOrEmpty(TargetButtonDownID))
+                return;
+            writer.Write(string.Format(CultureInfo.InvariantCulture,
+                "<script>(function(){{var b=document.getElementById('{0}');" +
+                "function step(d){{var v=parseFloat(b.value);if(isNaN(v))v={3};v=Math.min({2},Math.max({3},v+d));b.value=v;return false;}}" +
+                "document.getElementById('{4}').onclick=function(){{return step({1});}};" +
+                "document.getElementById('{5}').onclick=function(){{return step(-{1});}};}})();</script>",
+                ClientIdOf(TargetControlID), Step, Maximum, Minimum, ClientIdOf(TargetButtonUpID), ClientIdOf(TargetButtonDownID)));
+        }
+    }
+}

@@ -126,10 +126,10 @@ namespace WPT.Tests
             return form;
         }
 
-        /// <summary>The full control name that ends with the given short name.</summary>
+        /// <summary>The full control name that ends with the given short name (a name with '$' is taken as full).</summary>
         public string Name(string shortName)
         {
-            if (shortName.StartsWith("__"))
+            if (shortName.StartsWith("__") || shortName.Contains("$"))
                 return shortName;
             string suffix = shortName.Replace('_', '$');
             foreach (Match m in Regex.Matches(Html, "name=\"([^\"]+)\"|__doPostBack\\(&#39;([^&]+)&#39;"))

@@ -1,5 +1,6 @@
 <%@ Page Language="C#" MasterPageFile="~/Main.master" AutoEventWireup="true" CodeBehind="~/030_part/src/TreeViewPage.aspx.cs" Inherits="TreeViewPage" Title="WPT - Dashboard" %>
 <%@ Register Src="~/GroupInfo/NodeMonitor.ascx" TagName="NodeMonitor" TagPrefix="uc" %>
+<%@ Register Src="~/GroupInfo/changesetpoint.ascx" TagName="ChangeSetPoint" TagPrefix="uc" %>
 <%@ Register Src="~/commands/nodestatus.ascx" TagName="NodeStatus" TagPrefix="uc" %>
 <%@ Register Src="~/NodeMonitorTab/Search.ascx" TagName="Search" TagPrefix="uc" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
@@ -31,6 +32,7 @@
                         <uc:NodeMonitor ID="NodeMonitor1" runat="server" />
                     </asp:View>
                     <asp:View ID="ChangeSetpoint" runat="server">
+                        <uc:ChangeSetPoint ID="ChangeSetPoint1" runat="server" />
                     </asp:View>
                     <asp:View ID="Reports" runat="server">
                     </asp:View>

@@ -246,6 +246,7 @@ public class GroupInfo_ChangeSetPoint : System.Web.UI.UserControl
                         {
                             nodeDetail = "WPT";
                         }
+                        ((HiddenField)Parent.FindControl("hdnNodeDetail")).Value = nodeDetail;
 
                         if (nodeDetail == "DB")
                         {
@@ -495,7 +496,7 @@ public class GroupInfo_ChangeSetPoint : System.Web.UI.UserControl
             bool result = false;
             int validSetpoint;
 
-            if (txtSetPointTemp.Text != "" && lblSetPoint.Text != "")
+            if (txtSetPointTemp.Text != "" && (lblSetPoint.Text != "" || groupType == "GROUP"))
             {
                 validSetpoint = (int.Parse(txtSetPointTemp.Text));
 
@@ -674,6 +675,7 @@ public class GroupInfo_ChangeSetPoint : System.Web.UI.UserControl
                         if (objBusinessLayer.ValidateDBSetpointToLimits(GroupIdTemp, 0, int.Parse(DB_ONLY_HEAT_BELOW_TextBox.Text), int.Parse(DB_ONLY_COOL_ABOVE_TextBox.Text), ref cbl, ref cah, ref dbResult))
                         {
                             UpdateChangeSetPoint();
+                            return;
                         }
 
                         else if (Session["SecurityLevel"].ToString() == "2")
@@ -734,6 +736,7 @@ public class GroupInfo_ChangeSetPoint : System.Web.UI.UserControl
                         if (objBusinessLayer.ValidateDBSetpointToLimits(GroupIdTemp, 0, int.Parse(DB_ONLY_HEAT_BELOW_TextBox.Text), int.Parse(DB_ONLY_COOL_ABOVE_TextBox.Text), ref cbl, ref cah, ref dbResult))
                         {
                             UpdateChangeSetPoint();
+                            return;
                         }
                         else if (Session["SecurityLevel"].ToString() == "2")
                         {
@@ -822,6 +825,7 @@ public class GroupInfo_ChangeSetPoint : System.Web.UI.UserControl
                         if (objBusinessLayer.ValidateDBSetpointToLimits(-1, GroupIdTemp, int.Parse(DB_ONLY_HEAT_BELOW_TextBox.Text), int.Parse(DB_ONLY_COOL_ABOVE_TextBox.Text), ref cbl, ref cah, ref dbResult))
                         {
                             UpdateChangeSetPoint();
+                            return;
                         }
                         else if (Session["SecurityLevel"].ToString() == "2")
                         {
@@ -864,6 +868,7 @@ public class GroupInfo_ChangeSetPoint : System.Web.UI.UserControl
                         if (objBusinessLayer.ValidateDBSetpointToLimits(-1, GroupIdTemp, int.Parse(DB_ONLY_HEAT_BELOW_TextBox.Text), int.Parse(DB_ONLY_COOL_ABOVE_TextBox.Text), ref cbl, ref cah, ref dbResult))
                         {
                             UpdateChangeSetPoint();
+                            return;
                         }
                         else if (Session["SecurityLevel"].ToString() == "2")
                         {
@@ -1014,6 +1019,7 @@ public class GroupInfo_ChangeSetPoint : System.Web.UI.UserControl
                         && objBusinessLayer.ValidateSetTemp(WPT_DB_GROUP_SetPointTemp_TextBox.Text, GroupIdTemp, groupType, lblSetPoint.Text, ref dbResult))
                     {
                         UpdateChangeSetPoint();
+                        return;
                     }
                     /*Book#59945 #2 Window*/
                     else if (Session["SecurityLevel"].ToString() == "2")
@@ -1236,6 +1242,7 @@ public class GroupInfo_ChangeSetPoint : System.Web.UI.UserControl
     }
     protected void btnConfirm_Click(object sender, EventArgs e)
     {
+        objBusinessLayer.DeltaSetpointFlag = WPT_ONLY_Panel.Visible && rbtnDeltaOption.Checked;
         UpdateChangeSetPoint();
     }
 
@@ -1309,7 +1316,7 @@ public class GroupInfo_ChangeSetPoint : System.Web.UI.UserControl
                             /*Add check if the selected node is WPT then the setpoint will be fixed  Jira 63032*/
                             groupType = "NODE";
 
-                            if (!nodeTemp.Contains(nodeid.ToString()))
+                            if (!("," + nodeTemp + ",").Contains("," + nodeid.ToString() + ","))
                             {
                                 isSetPointUpdate = objBusinessLayer.UpdateSetPoint(nodeid, groupType, avgSetPoint, Session["UserID"].ToString(), cah);
                             }
@@ -1360,7 +1367,7 @@ public class GroupInfo_ChangeSetPoint : System.Web.UI.UserControl
                                 avgSetPoint = (((int)Math.Truncate(decimal.Parse(highTemp) + decimal.Parse(lowTemp)) / 2)).ToString();
 
                             
-                            if (!nodeTemp.Contains(nodeId.ToString()))
+                            if (!("," + nodeTemp + ",").Contains("," + nodeId.ToString() + ","))
                             {
                                 isSetPointUpdate = objBusinessLayer.UpdateSetPoint(nodeId, groupType, avgSetPoint, Session["UserID"].ToString(), cah);
                             }
@@ -1384,7 +1391,7 @@ public class GroupInfo_ChangeSetPoint : System.Web.UI.UserControl
 
 
                             
-                            if (!nodeTemp.Contains(nodeId.ToString()))
+                            if (!("," + nodeTemp + ",").Contains("," + nodeId.ToString() + ","))
                             {
                                 isSetPointUpdate = objBusinessLayer.UpdateSetPoint(nodeId, groupType, avgSetPoint, Session["UserID"].ToString(), 0);
                             }
@@ -1424,7 +1431,7 @@ public class GroupInfo_ChangeSetPoint : System.Web.UI.UserControl
                         /*Updated for Book 63533*/
                         groupType = "NODE";
 
-                        if (!nodeTemp.Contains(nodeId.ToString()))
+                        if (!("," + nodeTemp + ",").Contains("," + nodeId.ToString() + ","))
                         {
                             isSetPointUpdate = objBusinessLayer.UpdateSetPoint(nodeId, groupType, setPointTemp, Session["UserID"].ToString(), 0);
                         }

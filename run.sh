@@ -28,8 +28,9 @@ start() {
             GRANT ALL ON dbo.* TO '$DB_USER'@'127.0.0.1'; GRANT ALL ON WPT_Arch.* TO '$DB_USER'@'127.0.0.1';
             GRANT FILE ON *.* TO '$DB_USER'@'127.0.0.1';"
     fi
-    MONO_IOMAP=all setsid fastcgi-mono-server4 /applications=/:"$ROOT/web" /socket=tcp:127.0.0.1:9000 \
-        </dev/null >"$RUN/fastcgi.log" 2>&1 &
+    # The site's log writes to c:\Temp\..., a relative path on Linux: run from the run folder so it lands there.
+    (cd "$RUN" && MONO_IOMAP=all exec setsid fastcgi-mono-server4 /applications=/:"$ROOT/web" /socket=tcp:127.0.0.1:9000 \
+        </dev/null >"$RUN/fastcgi.log" 2>&1) &
     echo $! >"$RUN/fastcgi.pid"
     sed "s|WEB_ROOT|$ROOT/web|" nginx.conf >"$RUN/nginx.conf"
     nginx -p "$RUN" -c "$RUN/nginx.conf" -g 'daemon on;' 2>>"$RUN/nginx-error.log"
@@ -40,9 +41,12 @@ start() {
 stop() {
     [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
     [ -f "$RUN/fastcgi.pid" ] && kill -- -"$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
-    [ -f "$RUN/mariadb.pid" ] && kill "$(cat "$RUN/mariadb.pid")" 2>/dev/null || true
     rm -f "$RUN/nginx.pid" "$RUN/fastcgi.pid"
-    for _ in $(seq 1 30); do [ -f "$RUN/mariadb.pid" ] || break; sleep 1; done
+    if [ -f "$RUN/mariadb.pid" ]; then
+        pid=$(cat "$RUN/mariadb.pid")
+        kill "$pid" 2>/dev/null || true
+        for _ in $(seq 1 60); do kill -0 "$pid" 2>/dev/null || break; sleep 1; done
+    fi
 }
 
 case "${1:-}" in

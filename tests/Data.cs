@@ -20,7 +20,7 @@ namespace WPT.Tests
                 INSERT INTO WPT_NodeGroupDetails VALUES (1, 257), (1, 258), (2, 300);
                 INSERT INTO WPT_FwdChannelData (OrginatorID, NetworkID, CreatedTime, SetTemp, AmbientTemp, DeadbandSpan, CoolAbove, HeatBelow,
                   Battery, HopCount, RoutingInfo, RSSI, ProcessStatusID) VALUES
-                  (257, 1, NOW() - INTERVAL 1 HOUR, 70, 71.5, NULL, NULL, NULL, 80, 2, '01-02', '-40 -70', 2410),
+                  (257, 1, NOW() - INTERVAL 1 HOUR, 70, 71.5, NULL, NULL, NULL, 80, 2, '01 02', '-40 -70', 2410),
                   (258, 1, NOW(), 72, 73, 4, 74, 70, 60, 1, '01', '-55', 2410);
                 INSERT INTO WPT_DiagnosticData (NodeID, AlarmTypeID, AlarmValue, AlarmFlag, NoOfCycle, AlarmAckFlag, CreatedTime)
                   VALUES (257, 1, '15', 1, 1, 0, NOW());

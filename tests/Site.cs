@@ -75,6 +75,12 @@ namespace WPT.Tests
             return Send(request);
         }
 
+        /// <summary>The bytes of a file the site serves.</summary>
+        public byte[] Download(string path)
+        {
+            return client.GetByteArrayAsync(new Uri(new Uri(Url), path)).Result;
+        }
+
         private Site Send(HttpRequestMessage request)
         {
             RedirectedTo = null;

@@ -1,6 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/Main.master" AutoEventWireup="true" CodeBehind="~/030_part/src/TreeViewPage.aspx.cs" Inherits="TreeViewPage" Title="WPT - Dashboard" %>
 <%@ Register Src="~/GroupInfo/NodeMonitor.ascx" TagName="NodeMonitor" TagPrefix="uc" %>
 <%@ Register Src="~/GroupInfo/changesetpoint.ascx" TagName="ChangeSetPoint" TagPrefix="uc" %>
+<%@ Register Src="~/NodeMonitorTab/wpt_report.ascx" TagName="WPT_Report" TagPrefix="uc" %>
 <%@ Register Src="~/commands/nodestatus.ascx" TagName="NodeStatus" TagPrefix="uc" %>
 <%@ Register Src="~/NodeMonitorTab/Search.ascx" TagName="Search" TagPrefix="uc" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
@@ -35,6 +36,7 @@
                         <uc:ChangeSetPoint ID="ChangeSetPoint1" runat="server" />
                     </asp:View>
                     <asp:View ID="Reports" runat="server">
+                        <uc:WPT_Report ID="WPT_Report1" runat="server" />
                     </asp:View>
                     <asp:View ID="RepeaterHealth" runat="server">
                         <uc:NodeStatus ID="NetworkMonitor1" runat="server" />

@@ -802,7 +802,7 @@ public class WPT_Graph : System.Web.UI.UserControl
                     if (startDt_G < dts)
                         dts = startDt_G;
 
-                    if (endDt_G < dte)
+                    if (endDt_G > dte)
                         dte = endDt_G;
                 }
                

@@ -9,10 +9,15 @@ namespace WPT.Tests
     {
         public static void Reset()
         {
+            // The site keeps the temperature unit in the registry (Mono's file store, shared on this machine): °F.
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\BelmeTec"))
+                key.SetValue("TemperatureUnit_F", "1");
             Site.Execute(@"DELETE FROM WPT_Nodes; DELETE FROM WPT_NodeGroupDetails; DELETE FROM WPT_NodeGroup WHERE ID <> 1;
                 DELETE FROM WPT_NodeGroupSetPoint WHERE NodeGroupID <> 1; DELETE FROM WPT_FwdChannelData; DELETE FROM WPT_DiagnosticData;
                 DELETE FROM WPT_DefectiveNodes; DELETE FROM WPT_NodeCommandStatus; DELETE FROM WPT_BackChannelData;
                 DELETE FROM WPT_NodeCalibrationStatus; DELETE FROM WPT_Users WHERE UserID <> 'admin';
+                DELETE FROM WPT_Repeaters; DELETE FROM WPT_Hub; INSERT INTO WPT_Hub VALUES (1, 'Main');
+                DELETE FROM WPT_SysConfig WHERE ConfigName <> 'BACnetRestartFlag';
                 INSERT INTO WPT_Nodes (ID, NodeName, Location, NetworkID, IsDeadband) VALUES
                   (257, 'Room A', 'L1', 1, 0), (258, 'Room B', 'L1', 1, 1), (300, 'Hall', 'L2', 1, 0);
                 INSERT INTO WPT_NodeGroup (ID, NodeGroupName, Remarks) VALUES (2, 'Second', '');

@@ -132,10 +132,10 @@ namespace WPT.Tests
             return form;
         }
 
-        /// <summary>The full control name that ends with the given short name (a name with '$' is taken as full).</summary>
+        /// <summary>The full control name that ends with the given short name (a name from ctl00$ on is taken as full).</summary>
         public string Name(string shortName)
         {
-            if (shortName.StartsWith("__") || shortName.Contains("$"))
+            if (shortName.StartsWith("__") || shortName.StartsWith("ctl00$"))
                 return shortName;
             string suffix = shortName.Replace('_', '$');
             foreach (Match m in Regex.Matches(Html, "name=\"([^\"]+)\"|__doPostBack\\(&#39;([^&]+)&#39;"))

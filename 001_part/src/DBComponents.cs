@@ -1140,10 +1140,8 @@ public class DBComponents
     {
         Database db = DatabaseFactory.CreateDatabase();
         string strSQL = @"
-            if exists (Select ConfigValue from WPT_SysConfig where ConfigName = @ConfigName)
-	            update WPT_SysConfig set ConfigValue = @ConfigValue where ConfigName = @ConfigName
-            else 
-	            insert WPT_SysConfig(ConfigName, ConfigValue) Values(@ConfigName, @ConfigValue)";
+	            insert WPT_SysConfig(ConfigName, ConfigValue) Values(@ConfigName, @ConfigValue)
+	            on duplicate key update ConfigValue = @ConfigValue";
         DbCommand dbcommand = db.GetSqlStringCommand(strSQL);
         db.AddInParameter(dbcommand, "@ConfigName", DbType.String, configName ?? "");
         db.AddInParameter(dbcommand, "@ConfigValue", DbType.String, configValue ?? "");
@@ -1508,10 +1506,8 @@ public class DBComponents
     {
         Database db = DatabaseFactory.CreateDatabase();
         string strSQL = @"
-            if exists (Select ConfigValue from WPT_SysConfig where ConfigName = 'CalibrationSetup') 
-	            update WPT_SysConfig set ConfigValue = @ConfigValue where ConfigName = 'CalibrationSetup'
-            else 
-	            insert WPT_SysConfig(ConfigName, ConfigValue) Values('CalibrationSetup', @ConfigValue)";
+	            insert WPT_SysConfig(ConfigName, ConfigValue) Values('CalibrationSetup', @ConfigValue)
+	            on duplicate key update ConfigValue = @ConfigValue";
         DbCommand dbcommand = db.GetSqlStringCommand(strSQL);
         db.AddInParameter(dbcommand, "@ConfigValue", DbType.String, setupValueStr ?? "");
         return executeNonQuery(db, dbcommand);

@@ -37,6 +37,31 @@ namespace WPT_BackChannelDataComponent
             DbCommand dbcommand = db.GetSqlStringCommand(strSQL);
             return db.ExecuteDataSet(dbcommand);
         }
+
+        /// <summary>
+        /// To get the members of a node group with the group's ToD flag and each member's occupancy state
+        /// </summary>
+        public DataSet GetNodeDetailsAndOccState(int NodeGroupID)
+        {
+            Database db = DatabaseFactory.CreateDatabase();
+            string strSQL = String.Format("SELECT a.NodeID, c.IsToDEnabled, b.OccState FROM WPT_NodeGroupDetails a " +
+                            "INNER JOIN WPT_Nodes b ON a.NodeID=b.ID INNER JOIN WPT_NodeGroupSetPoint c ON c.NodeGroupID=a.NodeGroupID " +
+                            "WHERE a.NodeGroupID={0}", NodeGroupID);
+            DbCommand dbcommand = db.GetSqlStringCommand(strSQL);
+            return db.ExecuteDataSet(dbcommand);
+        }
+
+        /// <summary>
+        /// To set the occupancy state of a node
+        /// </summary>
+        public bool UpdateOccState(int nodeID, int occState)
+        {
+            Database db = DatabaseFactory.CreateDatabase();
+            DbCommand dbcommand = db.GetSqlStringCommand("UPDATE WPT_Nodes SET OccState=@OccState WHERE ID=@NodeID");
+            db.AddInParameter(dbcommand, "@OccState", DbType.Int32, occState);
+            db.AddInParameter(dbcommand, "@NodeID", DbType.Int32, nodeID);
+            return db.ExecuteNonQuery(dbcommand) > 0;
+        }
     }
 
     /// <summary>

@@ -342,4 +342,93 @@ public class WPT_BusinessLayer
     }
 
     #endregion
+
+    #region Setup
+
+    /// <summary>
+    /// To get the hub (network) ID, as hex text, and its location
+    /// </summary>
+    public void GetHubData(ref string strHubID, ref string strLocation)
+    {
+        DataTable dt = objDBComponents.GetHubData();
+        if (dt.Rows.Count > 0)
+        {
+            strHubID = String.Format("{0:X}", Convert.ToInt32(dt.Rows[0]["ID"]));
+            strLocation = dt.Rows[0]["Location"].ToString();
+        }
+    }
+
+    /// <summary>
+    /// To set the hub (network) ID, given as hex text, and its location
+    /// </summary>
+    public bool AddHub(string strHubID, string strLocation)
+    {
+        return objDBComponents.AddHub(short.Parse(strHubID, NumberStyles.HexNumber), strLocation);
+    }
+
+    public int GetMaxRepeaterID(string strRepeaterType)
+    {
+        return objDBComponents.GetMaxID(DBComponents.constRepeater, strRepeaterType);
+    }
+
+    /// <summary>
+    /// To add a repeater (ID in decimal), or update the location of an existing one
+    /// </summary>
+    public bool AddRepeater(string strRepeaterType, string strRepeaterID, string strNetworkID, string strLocation, bool isUpdate)
+    {
+        if (!isUpdate && objDBComponents.IsRepeaterIDExist(int.Parse(strRepeaterID)))
+        {
+            strErrorMessage = "Repeater ID already exists.";
+            return false;
+        }
+        return objDBComponents.AddRepeater(short.Parse(strRepeaterType), int.Parse(strRepeaterID), short.Parse(strNetworkID), strLocation, out strErrorMessage);
+    }
+
+    public int GetMaxNodeID()
+    {
+        return objDBComponents.GetMaxID(DBComponents.constNode);
+    }
+
+    /// <summary>
+    /// To add a node, or update an existing one
+    /// </summary>
+    public bool AddNode(int nodeID, int networkID, string strNodeName, string strLocation, bool isUpdate, string strBacnetID, string strOffset, string strUserID, int isDeadband)
+    {
+        if (objDBComponents.IsBACnetIDExist(nodeID, strBacnetID))
+        {
+            strErrorMessage = "BACnet ID already exists.";
+            return false;
+        }
+        if (isUpdate)
+        {
+            strErrorMessage = "";
+            return objDBComponents.UpdateNode(nodeID, networkID, strNodeName, strLocation, strBacnetID, int.Parse(strOffset), strUserID, isDeadband);
+        }
+        if (objDBComponents.IsNodeIDExist(nodeID))
+        {
+            strErrorMessage = "Node ID already exists.";
+            return false;
+        }
+        return objDBComponents.AddNode(nodeID, networkID, strNodeName, strLocation, strBacnetID, int.Parse(strOffset), strUserID, out strErrorMessage, isDeadband);
+    }
+
+    public int GetMaxNodeGroupID()
+    {
+        return objDBComponents.GetMaxID(0);
+    }
+
+    /// <summary>
+    /// To add or update a node group with its members (comma separated node IDs)
+    /// </summary>
+    public bool AddNodeGroup(string strNodeGroupID, string strNodeGroupName, string strRemarks, string strNodeList)
+    {
+        return objDBComponents.AddNodeGroup(int.Parse(strNodeGroupID), strNodeGroupName, strRemarks, strNodeList, out strErrorMessage);
+    }
+
+    public bool UpdateOccState(int nodeID, int occState)
+    {
+        return new DBComponent().UpdateOccState(nodeID, occState);
+    }
+
+    #endregion
 }

@@ -168,7 +168,7 @@ public class WPT_RptNetworkDetails : System.Web.UI.UserControl {
             // The checks short-circuit: the empty check runs before int.Parse. Text that is not
             // numeric still makes int.Parse throw. Only values from 1 to 255 are saved.
             if ((((this.tbVID.Text.ToString() != "") 
-                        && ((this.tempVirtualID != this.tbVID.Text.ToString()) 
+                        && ((this.objDBComponent.GetSysConfigValue("BACnetVirtualNID") != this.tbVID.Text.ToString()) 
                         && ((int.Parse(this.tbVID.Text.ToString()) > 0) 
                         && (int.Parse(this.tbVID.Text.ToString()) < 256)))))) {
                 if ((this.objDBComponent == null)) {

@@ -123,6 +123,7 @@ public class Configuration_NodeGroup : System.Web.UI.UserControl
                     }
                     else
                     {
+                        bFlag = false;
                         sErrMsg = objBusinessLayer.ErrorMessage;
                     }
                 }

@@ -12,9 +12,8 @@ public partial class Configuration_Repeater : System.Web.UI.UserControl
     private DBComponents objDBComponents = new DBComponents();
     protected void Page_Load(object sender, EventArgs e)
     {
-        // The ID is suggested again on first load, and on any postback where the ID box has been
-        // cleared.
-        if (!Page.IsPostBack || txtNodeID.Text == "")
+        // The ID is suggested on first load; after that, the form keeps what the user typed.
+        if (!Page.IsPostBack)
         {
             GetNextNodeID();
         }

@@ -12,7 +12,7 @@ public partial class Configuration_Node : System.Web.UI.UserControl
 {
     WPT_BusinessLayer objBusinessLayer = new WPT_BusinessLayer();
 
-    protected void Page_Prerender(object sender, EventArgs e)
+    protected void Page_PreRender(object sender, EventArgs e)
     {
 
         //
@@ -153,6 +153,7 @@ public partial class Configuration_Node : System.Web.UI.UserControl
                     }
 
                     // Clear the fields and suggest a fresh ID for the next entry.
+                    txtRepeaterID.ReadOnly = false;
                     txtRepeaterID.Text = "";
                     txtLocation.Text = "";
                     GetMaxRepeaterID();

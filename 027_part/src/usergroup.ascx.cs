@@ -34,9 +34,9 @@ public partial class UserInfo_UserGroup : System.Web.UI.UserControl
             // Throws FormatException if the hidden field is empty or non-numeric. The general
             // catch below then reports it as a system error.
             int groupid = int.Parse(hdnGroupID.Value.ToString());
-            // Checks the trimmed name but saves the untrimmed text. Re-saving an existing group
-            // under its unchanged name hits this check too.
-            if (objDBComponents.IsUserGroupExist(txtGroupName.Text.Trim()))
+            // Checks the trimmed name of a new group but saves the untrimmed text. An existing group
+            // keeps its own name; the procedure refuses another group's name.
+            if (groupid == 0 && objDBComponents.IsUserGroupExist(txtGroupName.Text.Trim()))
             {
                 objWPT_DisplayMessage.Message = "User group already exist.";
                 objWPT_DisplayMessage.DisplayError();
@@ -52,12 +52,12 @@ public partial class UserInfo_UserGroup : System.Web.UI.UserControl
                     objWPT_DisplayMessage.Visible = false;
                 }
 
-                // Rebinds only the lists after a save. The success path clears the name and
-                // selection but leaves hdnGroupID as it was.
+                // Rebinds the lists after a save and clears the form for a new group.
                 lstAvailableUsers.DataBind();
                 gvUserGroup.DataBind();
                 lstSelectedUsers.Items.Clear();
                 txtGroupName.Text = "";
+                hdnGroupID.Value = "0";
                 
             }
             else
@@ -247,6 +247,7 @@ public partial class UserInfo_UserGroup : System.Web.UI.UserControl
     }
     private void GetNextUserGroupID()
     {
+        hdnGroupID.Value = "0";
         txtGroupName.Text = "";
         lstSelectedUsers.Items.Clear();
     }

@@ -7,7 +7,7 @@ INSERT INTO WPT_NodeGroup (ID, NodeGroupName, Remarks) VALUES (1, 'Default', 'Al
 INSERT INTO WPT_NodeGroupSetPoint (NodeGroupID, IsToDEnabled) VALUES (1, 0);
 INSERT INTO WPT_NetworkSettings (ID, NetworkID, SetPointMinVal, SetPointMaxVal, SetPointLowLimit, SetPointHighLimit,
   AmbLowLimit, AmbHighLimit, PressureLowLimit, PressureHighLimit, BatteryAlarmLimit)
-VALUES (1, 1, 55, 85, 2, 2, 50, 90, 0, 30, 75);
+VALUES (1, 1, 55, 85, 2, 2, 3, 3, 0, 30, 75);
 INSERT INTO WPT_SysConfig (ConfigName, ConfigValue) VALUES ('BACnetRestartFlag', '0');
 INSERT INTO WPT_AlarmTypes (ID, AlarmType) VALUES
   (1, 'Low Battery'), (2, 'High Zone Temperature'), (3, 'Low Zone Temperature'),

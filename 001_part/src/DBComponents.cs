@@ -374,7 +374,7 @@ public class DBComponents
     /// <summary>
     /// To Add/Update an alarm group
     /// </summary>
-    public bool UpdateAlarmGroup(int AlarmID, int NodeGroupID, int AlarmTypeID, int UserGroupID, out string strErrorMessage)
+    public bool UpdateAlarmGroup(int AlarmID, int NodeGroupID, int AlarmTypeID, int UserGroupID, ref string strErrorMessage)
     {
         strErrorMessage = "";
 

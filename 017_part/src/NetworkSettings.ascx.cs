@@ -111,10 +111,10 @@ public partial class SetUpTab_NetworkSettings : System.Web.UI.UserControl
                 iAmbTempMax = Convert.ToInt32((Math.Round((iAmbTempMax * 1.8))));
             }
 
+            Int32.TryParse(ddlBatteryLimit.SelectedValue, out iBatteryLimit);
+
             if (strCheck == "")
             {
-                // The battery level always goes in as 75, because ddlBatteryLimit is never read
-                // here.
                 objDBComponents.UpdateNwSettings(iSetTempMin, iSetTempMax, 2, 2, iAmbTempMax, iAmbTempMin, 0, 30, iBatteryLimit);
             }
 

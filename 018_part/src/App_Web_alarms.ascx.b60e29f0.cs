@@ -102,6 +102,7 @@ public class GroupInfo_Alarms : System.Web.UI.UserControl {
                     if ((btnAdd.Text == "Update")) {
                         btnAdd.Text = "Add";
                     }
+                    hdnAlarmID.Value = "0";
                     WPT_NodeGroupList1.DataBind();
                     ddlAlarmType.DataBind();
                     ddlUserGroup.DataBind();
@@ -126,6 +127,7 @@ public class GroupInfo_Alarms : System.Web.UI.UserControl {
         if ((btnAdd.Text == "Update")) {
             btnAdd.Text = "Add";
         }
+        hdnAlarmID.Value = "0";
         WPT_NodeGroupList1.DataBind();
         ddlAlarmType.DataBind();
         ddlUserGroup.DataBind();

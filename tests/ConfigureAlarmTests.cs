@@ -10,8 +10,7 @@ namespace WPT.Tests
         {
             Data.Reset();
             Site.Execute(@"DELETE FROM WPT_AlarmGroups; DELETE FROM WPT_UserGroupDetails; DELETE FROM WPT_UserGroups;
-                INSERT INTO WPT_UserGroups (ID, GroupName) VALUES (1, 'Operators'), (2, 'Managers');
-                UPDATE WPT_NetworkSettings SET SetPointMinVal = 55, SetPointMaxVal = 85, AmbLowLimit = 3, AmbHighLimit = 3, BatteryAlarmLimit = 75;");
+                INSERT INTO WPT_UserGroups (ID, GroupName) VALUES (1, 'Operators'), (2, 'Managers');");
         }
 
         private static Dictionary<string, string> Form(params string[] pairs)

@@ -18,6 +18,7 @@ namespace WPT.Tests
                 DELETE FROM WPT_NodeCalibrationStatus; DELETE FROM WPT_Users WHERE UserID <> 'admin';
                 DELETE FROM WPT_Repeaters; DELETE FROM WPT_Hub; INSERT INTO WPT_Hub VALUES (1, 'Main');
                 DELETE FROM WPT_SysConfig WHERE ConfigName <> 'BACnetRestartFlag';
+                UPDATE WPT_NetworkSettings SET SetPointMinVal = 55, SetPointMaxVal = 85, AmbLowLimit = 3, AmbHighLimit = 3, BatteryAlarmLimit = 75;
                 INSERT INTO WPT_Nodes (ID, NodeName, Location, NetworkID, IsDeadband) VALUES
                   (257, 'Room A', 'L1', 1, 0), (258, 'Room B', 'L1', 1, 1), (300, 'Hall', 'L2', 1, 0);
                 INSERT INTO WPT_NodeGroup (ID, NodeGroupName, Remarks) VALUES (2, 'Second', '');

@@ -45,7 +45,7 @@ CREATE TABLE WPT_Nodes (
   BACnetObjectID VARCHAR(50) NULL,
   OffsetValue INT NULL,
   NetworkID SMALLINT NULL,
-  IsDeadband TINYINT(1) NULL,
+  IsDeadband TINYINT(1) NOT NULL DEFAULT 0,
   OccState INT NULL,
   CreatedBy VARCHAR(50) NULL,
   CreatedDate DATETIME NULL,

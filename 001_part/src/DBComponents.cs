@@ -939,7 +939,7 @@ public class DBComponents
     public bool IsDataInWPT_Arch(ref string FromDate, ref string ToDate)
     {
         Database db = new SqlDatabase(System.Configuration.ConfigurationManager.ConnectionStrings["WPTConnectionString_Arch"].ToString());
-        DbCommand dbcommand = db.GetSqlStringCommand("select Min(CT) as CT from ( select MIN(CreatedTime) as CT from WPT_FwdChannelData union select MIN(CreatedTime) as CT from WPT_FCDHistory ) tmp1 " +
+        DbCommand dbcommand = db.GetSqlStringCommand("select Min(CT) as CT from ( select MIN(CreatedTime) as CT from WPT_FwdChannelData union select MIN(CreatedTime) as CT from WPT_FCDHistory ) tmp1; " +
           "select Max(CT) as CT from ( select Max(CreatedTime) as CT from WPT_FwdChannelData union select Max(CreatedTime) as CT from WPT_FCDHistory ) tmp1 ");
 
         DataSet ds = db.ExecuteDataSet(dbcommand);
@@ -1317,7 +1317,7 @@ public class DBComponents
     /// <summary>
     /// To update the IxteDor settings into the table
     /// </summary>
-    public bool AddIxteDorSettings(int setTempOption, int delta1, int delta2, int price1, int price3, int price5, string DRAPWSUsername, string DRAPWSPassword, string DRAPHost, int userParticipationFlag, out string strErrorMessage)
+    public bool AddIxteDorSettings(int setTempOption, int delta1, int delta2, int price1, int price3, int price5, string DRAPWSUsername, string DRAPWSPassword, string DRAPHost, int userParticipationFlag, ref string strErrorMessage)
     {
         Database db = DatabaseFactory.CreateDatabase();
         DbCommand dbcommand = db.GetStoredProcCommand("[usp_InsertIxteDorSettings]");

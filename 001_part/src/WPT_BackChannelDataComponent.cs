@@ -134,6 +134,26 @@ namespace WPT_BackChannelDataComponent
             }
         }
 
+        /// <summary>
+        /// To queue the keypad lock (Param1 1) or unlock (Param1 0) command
+        /// </summary>
+        public bool ChangeKeypadLock(int nodeID, int nodeGroupID, bool lockFlag)
+        {
+            intParam1 = lockFlag ? 1 : 0;
+            intParam2 = 0;
+            return SendBCDCommand(nodeID, nodeGroupID, new WPT_Common().constintCmdKeyLock);
+        }
+
+        /// <summary>
+        /// To queue the temperature offset (auto calibration) command
+        /// </summary>
+        public bool ChangeOffsetTemp(int nodeID, int nodeGroupID, int offsetTemp)
+        {
+            intParam1 = offsetTemp;
+            intParam2 = 0;
+            return SendBCDCommand(nodeID, nodeGroupID, new WPT_Common().constintCmdTempOffset);
+        }
+
         private void QueueCommand(int nodeID, int command)
         {
             Database db = DatabaseFactory.CreateDatabase();

@@ -105,6 +105,6 @@ public class Commands_ArchiveDatabase : System.Web.UI.UserControl
 
     protected void DailyPerformanceReport_Button_Click(object sender, EventArgs e)
     {
-        Response.Redirect("~/Report/WPT_RptDailyPerformanceMixed_Arch.ascx");
+        Response.Redirect("~/Report/WPT_RptDailyPerformanceMixed_Arch.aspx");
     }
 }

@@ -75,10 +75,14 @@ public class Commands_KeypadLock : System.Web.UI.UserControl, IGoEvent
                 btnLock.Attributes.Clear();
                 btnUnLock.Attributes.Clear();
             }
-            // In node mode any message left from btnGoClick is cleared before render.
+            // In node mode a message left from an earlier request is cleared before render while
+            // the panel shows the node; a node that has not communicated keeps its message.
             // Pending-command warnings appear only through the confirm prompt.
-            objWPT_DisplayMessage.Message = "";
-            objWPT_DisplayMessage.Visible = false;
+            if (panelCmdLock.Visible)
+            {
+                objWPT_DisplayMessage.Message = "";
+                objWPT_DisplayMessage.Visible = false;
+            }
         }
         else
         {

@@ -1,6 +1,7 @@
 // Stand-in for the AjaxControlToolkit extenders, which cannot be had here. Only the members the program
 // uses. The calendar and the key filter render nothing (dates and numbers are typed into their boxes);
-// the numeric up/down extender renders a few lines of script that step its box within Minimum and Maximum.
+// the numeric up/down extender renders a few lines of script that step its box within Minimum and Maximum,
+// and the modal popup a few lines that show its panel when its target is clicked or Show() was called.
 using System;
 using System.Globalization;
 using System.Web.UI;
@@ -74,6 +75,29 @@ namespace AjaxControlToolkit
                 "document.getElementById('{4}').onclick=function(){{return step({1});}};" +
                 "document.getElementById('{5}').onclick=function(){{return step(-{1});}};}})();</script>",
                 ClientIdOf(TargetControlID), Step, Maximum, Minimum, ClientIdOf(TargetButtonUpID), ClientIdOf(TargetButtonDownID)));
+        }
+    }
+
+    public class ModalPopupExtender : ExtenderControlBase
+    {
+        private bool shown;
+
+        public string PopupControlID { get; set; }
+
+        /// <summary>Shows the popup when this response reaches the browser.</summary>
+        public void Show()
+        {
+            shown = true;
+        }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            if (!Enabled)
+                return;
+            writer.Write(string.Format(CultureInfo.InvariantCulture,
+                "<script>(function(){{var p=document.getElementById('{0}');p.style.display='{2}';" +
+                "document.getElementById('{1}').onclick=function(){{p.style.display='block';return false;}};}})();</script>",
+                ClientIdOf(PopupControlID), ClientIdOf(TargetControlID), shown ? "block" : "none"));
         }
     }
 }

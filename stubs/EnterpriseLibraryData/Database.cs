@@ -1,6 +1,7 @@
 // Stand-in for Enterprise Library Data (Microsoft.Practices.EnterpriseLibrary.Data), which cannot be had here.
 // Only the members the program calls; the work is done through ADO.NET on the provider that web.config names.
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
@@ -120,28 +121,41 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         /// <summary>
         /// SQL Server gives a procedure parameter that the caller leaves out its default; MariaDB has no
-        /// defaults, so each missing parameter goes as NULL and the procedure applies the default.
+        /// defaults, so each missing parameter goes as NULL and the procedure applies the default. The call
+        /// passes the parameters in the procedure's order.
         /// </summary>
         private static void AddMissingProcedureParameters(DbCommand command)
         {
             DbCommand query = command.Connection.CreateCommand();
             query.CommandText = "SELECT PARAMETER_NAME, PARAMETER_MODE FROM information_schema.PARAMETERS " +
-                                "WHERE SPECIFIC_SCHEMA = DATABASE() AND SPECIFIC_NAME = @name AND PARAMETER_NAME IS NOT NULL";
+                                "WHERE SPECIFIC_SCHEMA = DATABASE() AND SPECIFIC_NAME = @name AND PARAMETER_NAME IS NOT NULL " +
+                                "ORDER BY ORDINAL_POSITION";
             DbParameter name = query.CreateParameter();
             name.ParameterName = "@name";
             name.Value = command.CommandText.Trim('[', ']');
             query.Parameters.Add(name);
+            List<DbParameter> ordered = new List<DbParameter>();
             using (DbDataReader reader = query.ExecuteReader())
             {
                 while (reader.Read())
                 {
                     string parameterName = "@" + reader.GetString(0);
                     if (command.Parameters.Contains(parameterName))
+                    {
+                        ordered.Add(command.Parameters[parameterName]);
                         continue;
+                    }
                     ParameterDirection direction = reader.GetString(1) == "IN" ? ParameterDirection.Input : ParameterDirection.InputOutput;
-                    AddParameter(command, parameterName, DbType.String, direction, 0, DBNull.Value);
+                    DbParameter parameter = command.CreateParameter();
+                    parameter.ParameterName = parameterName;
+                    parameter.Direction = direction;
+                    parameter.Value = DBNull.Value;
+                    ordered.Add(parameter);
                 }
             }
+            command.Parameters.Clear();
+            foreach (DbParameter parameter in ordered)
+                command.Parameters.Add(parameter);
         }
     }
 }

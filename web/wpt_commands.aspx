@@ -1,23 +1,24 @@
-<%@ Page Language="C#" MasterPageFile="~/Main.master" AutoEventWireup="true" CodeFile="wpt_commands.aspx.cs" Inherits="WPTCommands" Title="WPT Commands" %>
+<%@ Page Language="C#" MasterPageFile="~/Main.master" AutoEventWireup="true" CodeBehind="wpt_commands.aspx.cs" Inherits="WPTCommands" Title="WPT Commands" %>
 <%@ Reference Control="~/commands/keypadlock.ascx" %>
 <%@ Reference Control="~/commands/setpointlimits.ascx" %>
 <%@ Reference Control="~/commands/autocalibration.ascx" %>
 <%@ Reference Control="~/commands/wpt_archive.ascx" %>
 <%@ Reference Control="~/forms/utilities/nodebatterytimestamp.ascx" %>
 <%@ Reference Control="~/forms/utilities/wpt_RptCmdDetails.ascx" %>
-<%@ Reference Control="~/commands/pgandesettings.ascx" %>
+<%@ Reference Control="~/commands/IxteDorSettings.ascx" %>
 <%@ Reference Control="~/commands/rawdataquery.ascx" %>
 <%@ Reference Control="~/commands/nodestatus.ascx" %>
 
-<%@ Register Src="../../commands/keypadlock.ascx" TagName="keypadlock" TagPrefix="wpt" %>
-<%@ Register Src="../../commands/setpointlimits.ascx" TagName="setpointlimits" TagPrefix="wpt" %>
-<%@ Register Src="../../commands/autocalibration.ascx" TagName="autocalibration" TagPrefix="wpt" %>
-<%@ Register Src="../../commands/wpt_archive.ascx" TagName="wpt_archive" TagPrefix="wpt" %>
-<%@ Register Src="../../forms/utilities/nodebatterytimestamp.ascx" TagName="nbt" TagPrefix="wpt" %>
-<%@ Register Src="../../forms/utilities/wpt_RptCmdDetails.ascx" TagName="rcd" TagPrefix="wpt" %>
-<%@ Register Src="../../commands/IxteDorSettings.ascx" TagName="pga" TagPrefix="wpt" %>
-<%@ Register Src="../../commands/rawdataquery.ascx" TagName="rawdataquery" TagPrefix="wpt" %>
-<%@ Register Src="../../commands/nodestatus.ascx" TagName="nodestatus" TagPrefix="wpt" %>
+<%@ Register Src="~/commands/keypadlock.ascx" TagName="keypadlock" TagPrefix="wpt" %>
+<%@ Register Src="~/commands/setpointlimits.ascx" TagName="setpointlimits" TagPrefix="wpt" %>
+<%@ Register Src="~/commands/autocalibration.ascx" TagName="autocalibration" TagPrefix="wpt" %>
+<%@ Register Src="~/commands/wpt_archive.ascx" TagName="wpt_archive" TagPrefix="wpt" %>
+<%@ Register Src="~/forms/utilities/nodebatterytimestamp.ascx" TagName="nbt" TagPrefix="wpt" %>
+<%@ Register Src="~/forms/utilities/wpt_RptCmdDetails.ascx" TagName="rcd" TagPrefix="wpt" %>
+<%@ Register Src="~/commands/IxteDorSettings.ascx" TagName="pga" TagPrefix="wpt" %>
+<%@ Register Src="~/commands/rawdataquery.ascx" TagName="rawdataquery" TagPrefix="wpt" %>
+<%@ Register Src="~/commands/nodestatus.ascx" TagName="nodestatus" TagPrefix="wpt" %>
+<%@ Register Src="~/Report/WPT_RptDailyPerformanceMixed_Arch.ascx" TagName="archivedaily" TagPrefix="wpt" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" Runat="Server">
         <center>
@@ -64,6 +65,9 @@
         <asp:View ID="View5" runat="server">
             <wpt:wpt_archive id="Archive" runat="server">
             </wpt:wpt_archive>
+        </asp:View>
+        <asp:View ID="View10" runat="server">
+            <wpt:archivedaily ID="ArchiveDaily1" runat="server" />
         </asp:View>
         <asp:View ID="View7" runat="server">
         &nbsp;

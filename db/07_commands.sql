@@ -118,7 +118,7 @@ BEGIN
     GET DIAGNOSTICS CONDITION 1 p_ErrorMsg = MESSAGE_TEXT;
   END;
   SET p_ErrorMsg = '';
-  SET @backup = CONCAT('SELECT * FROM dbo.WPT_FwdChannelData INTO OUTFILE ', QUOTE(REPLACE(p_Path, '\\', '/')));
+  SET @backup = CONCAT('SELECT * FROM dbo.WPT_FwdChannelData INTO OUTFILE ', QUOTE(p_Path));
   PREPARE backup_stmt FROM @backup;
   EXECUTE backup_stmt;
   DEALLOCATE PREPARE backup_stmt;

@@ -49,12 +49,9 @@ public class Commands_ArchiveDatabase : System.Web.UI.UserControl
       {
         string spath = System.Configuration.ConfigurationManager.AppSettings["BackupPath"].ToString();
 
-        string[] splitPathArr = spath.Split('\\');
-
-        // Needs BackupPath to have at least three backslash-separated segments, or indexing throws
-        // IndexOutOfRangeException, caught below as a backup failure. E.g.
-        // "D:\Backups\Monitor\db_" creates "D:\Backups\Monitor".
-        System.IO.Directory.CreateDirectory(splitPathArr[0] + "\\" + splitPathArr[1] + "\\" + splitPathArr[2]);
+        // The folder of BackupPath is created when missing, e.g. "/var/tmp/wpt_backup/WPT_" creates
+        // "/var/tmp/wpt_backup".
+        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(spath));
 
         // BackupPath is used as a prefix, so it should end with a separator or a name stem; the
         // FILETIME tick count makes each backup name distinct and sortable.
@@ -105,6 +102,6 @@ public class Commands_ArchiveDatabase : System.Web.UI.UserControl
 
     protected void DailyPerformanceReport_Button_Click(object sender, EventArgs e)
     {
-        Response.Redirect("~/Report/WPT_RptDailyPerformanceMixed_Arch.aspx");
+        Response.Redirect("~/WPT_RptDailyPerformanceMixed_Arch.aspx");
     }
 }

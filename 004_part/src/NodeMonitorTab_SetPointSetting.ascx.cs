@@ -115,16 +115,16 @@ public class NodeMonitorTab_SetPointSettings : System.Web.UI.UserControl
 		 * * * * setpoint array will be of size 2*/
                 DateTime[] setPoint = new DateTime[4];
                 setPoint[0] = this.TimePicker1.Time;
-                setPoint[1] = this.TimePicker2.Time;
-                setPoint[2] = this.TimePicker3.Time;
-                setPoint[3] = this.TimePicker4.Time;
+                setPoint[1] = this.TimePicker5.Time;
+                setPoint[2] = this.TimePicker6.Time;
+                setPoint[3] = this.TimePicker7.Time;
                 return setPoint;
             }
 
 
             DateTime[] set_Point = new DateTime[2];
             set_Point[0] = this.TimePicker1.Time;
-            set_Point[1] = this.TimePicker2.Time;
+            set_Point[1] = this.TimePicker5.Time;
             return set_Point;
 
         }

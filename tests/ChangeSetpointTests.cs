@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static WPT.Tests.Site;
 
 namespace WPT.Tests
 {
@@ -18,14 +19,6 @@ namespace WPT.Tests
             site.Post(null, eventTarget: "ctl00$ContentPlaceHolder1$TreeView1", eventArgument: treeArgument);
             site.Post(null, eventTarget: "ctl00$ContentPlaceHolder1$Menu3", eventArgument: "1");
             return site;
-        }
-
-        private static Dictionary<string, string> Form(params string[] pairs)
-        {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2)
-                form[pairs[i]] = pairs[i + 1];
-            return form;
         }
 
         /// <summary>The queued setpoint commands as "node:setpoint:span".</summary>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static WPT.Tests.Site;
 
 namespace WPT.Tests
 {
@@ -20,14 +21,6 @@ namespace WPT.Tests
             if (tab > 0)
                 site.Post(null, eventTarget: Menu, eventArgument: tab.ToString());
             return site;
-        }
-
-        private static Dictionary<string, string> Form(params string[] pairs)
-        {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2)
-                form[pairs[i]] = pairs[i + 1];
-            return form;
         }
 
         /// <summary>Picks a node, or with group set a node group, in a control's CommandSettings and clicks Go.</summary>

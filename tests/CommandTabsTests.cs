@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static WPT.Tests.Site;
 
 namespace WPT.Tests
 {
@@ -24,14 +25,6 @@ namespace WPT.Tests
             Site site = Site.LoggedIn().Get("wpt_commands.aspx");
             site.Post(null, eventTarget: Menu, eventArgument: tab.ToString());
             return site;
-        }
-
-        private static Dictionary<string, string> Form(params string[] pairs)
-        {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2)
-                form[pairs[i]] = pairs[i + 1];
-            return form;
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static WPT.Tests.Site;
 
 namespace WPT.Tests
 {
@@ -11,14 +12,6 @@ namespace WPT.Tests
             Data.Reset();
             Site.Execute(@"DELETE FROM WPT_AlarmGroups; DELETE FROM WPT_UserGroupDetails; DELETE FROM WPT_UserGroups;
                 INSERT INTO WPT_UserGroups (ID, GroupName) VALUES (1, 'Operators'), (2, 'Managers');");
-        }
-
-        private static Dictionary<string, string> Form(params string[] pairs)
-        {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2)
-                form[pairs[i]] = pairs[i + 1];
-            return form;
         }
 
         private static string AlarmGroups()

@@ -38,6 +38,15 @@ namespace WPT.Tests
             return site;
         }
 
+        /// <summary>Form fields from name, value pairs.</summary>
+        public static Dictionary<string, string> Form(params string[] pairs)
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2)
+                form[pairs[i]] = pairs[i + 1];
+            return form;
+        }
+
         public Site Get(string page)
         {
             return Send(new HttpRequestMessage(HttpMethod.Get, new Uri(new Uri(Root), page)));

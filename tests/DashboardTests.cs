@@ -30,6 +30,7 @@ namespace WPT.Tests
             string monitor = Monitor(site);
             Assert.Matches("0101\\s+Room A\\s+70.0\\s+71.5", monitor);
             Assert.Contains("80%", monitor);
+            Assert.DoesNotContain("Hall", monitor);
             Assert.Contains("redfollowup.gif", site.Html);
         }
 

@@ -88,6 +88,8 @@ public partial class TreeViewPage : System.Web.UI.Page, System.Web.SessionState.
         // Node values have the form "id;TAG", so index 1 is the DB, WPT or HYBRID tag. At least
         // one group must exist, or Nodes[0] throws.
         hdnNodeDetail.Value = TreeView1.SelectedValue.Split(';')[1];
+        hdnGroupValue.Value = TreeView1.SelectedValue.Split(';')[0];
+        hdnGroupName.Value = TreeView1.SelectedNode.Text;
     }
 
     protected void TreeView1_SelectedNodeChanged(object sender, EventArgs e)

@@ -137,7 +137,7 @@ namespace WPT.Tests
         {
             Site.Execute("INSERT INTO WPT_Arch.WPT_FwdChannelData (OrginatorID, CreatedTime, SetTemp, AmbientTemp, Battery, HopCount, RoutingInfo, RSSI) VALUES (257, NOW() - INTERVAL 2 HOUR, 66, 67, 90, 1, '01', '-50')");
             Site site = OpenTab(4);
-            site.Post("ArchiveDaily1$btnViewChart");
+            site.Post("ArchiveDaily1$btnViewChart", Period("ArchiveDaily1"));
             string grid = site.Text("ArchiveDaily1_GridView1");
             Assert.Matches("0101 Room A \\S+ \\S+ \\S+ 66.0 67.0 90% 01 83%", grid);
             Assert.DoesNotContain("Room B", grid);
@@ -145,7 +145,7 @@ namespace WPT.Tests
             site.Post(null, eventTarget: Menu, eventArgument: "3");
             site.Post("btnDailyPerformanceReport");
             Assert.Equal(Site.Root + "WPT_RptDailyPerformanceMixed_Arch.aspx", site.Url);
-            site.Post("btnViewChart");
+            site.Post("btnViewChart", Period("WPT_RptDailyPerformanceMixed_Arch1"));
             Assert.Matches("0101 Room A \\S+ \\S+ \\S+ 66.0 67.0", site.Text("GridView1"));
         }
     }

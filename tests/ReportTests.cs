@@ -39,7 +39,7 @@ namespace WPT.Tests
         public void DailyPerformancePagesAndExports()
         {
             Site site = OpenReport(0);
-            site.Post(Prefix + "WPT_RptDailyPerformance1$btnViewChart");
+            site.Post(Prefix + "WPT_RptDailyPerformance1$btnViewChart", Site.Period(Prefix + "WPT_RptDailyPerformance1"));
             string grid = site.Text("WPT_RptDailyPerformance1_GridView1");
             Assert.Equal(19, Regex.Matches(grid, "Room B").Count);
             Assert.Matches("0101 Room A \\S+ \\S+ \\S+ 70.0 71.5 80% 01 02 100% 50%", grid);
@@ -58,7 +58,7 @@ namespace WPT.Tests
         public void AlarmDetailsListsAndExportsTheGroupsAlarms()
         {
             Site site = OpenReport(1);
-            site.Post(Prefix + "WPT_TableAlarmDetails1$btnViewChart");
+            site.Post(Prefix + "WPT_TableAlarmDetails1$btnViewChart", Site.Period(Prefix + "WPT_TableAlarmDetails1"));
             string grid = site.Text("WPT_TableAlarmDetails1_GridView1");
             Assert.Contains("0102 Room B Occupancy Override 45", grid);
             Assert.Contains("0101 Room A Low Battery 15", grid);
@@ -74,7 +74,7 @@ namespace WPT.Tests
         public void AfterHoursListsAndExportsTheOccupancyOverrides()
         {
             Site site = OpenReport(2);
-            site.Post(Prefix + "WPT_RptOccOverrideAlarm1$btnViewChart");
+            site.Post(Prefix + "WPT_RptOccOverrideAlarm1$btnViewChart", Site.Period(Prefix + "WPT_RptOccOverrideAlarm1"));
             Assert.Matches("0102 Room B L1 \\S+ \\S+ \\S+ 45$", site.Text("WPT_RptOccOverrideAlarm1_GridView1"));
 
             site.Post(Prefix + "WPT_RptOccOverrideAlarm1$Export_Button");
@@ -88,11 +88,9 @@ namespace WPT.Tests
         public void TrendGraphDrawsAndExportsTheSeededPoints()
         {
             Site site = OpenReport(3);
-            Dictionary<string, string> form = new Dictionary<string, string>
-            {
-                { Prefix + "TrendReport1$txtNodeIDs", "0101,0102" },
-                { Prefix + "TrendReport1$Tooltip_CheckBox", "on" }
-            };
+            Dictionary<string, string> form = Site.Period(Prefix + "TrendReport1");
+            form[Prefix + "TrendReport1$txtNodeIDs"] = "0101,0102";
+            form[Prefix + "TrendReport1$Tooltip_CheckBox"] = "on";
             site.Post(Prefix + "TrendReport1$btnViewChart", form);
             Assert.Equal(1 + 24, Regex.Matches(site.Html, "title=\"0102_ZoneTemp").Count);
             Assert.Contains("title=\"0101_ZoneTemp\n Timestamp=", site.Html);

@@ -47,6 +47,16 @@ namespace WPT.Tests
             return form;
         }
 
+        /// <summary>
+        /// The period fields of a report control: yesterday 12:00 AM to tomorrow 11:00 PM, so that what was
+        /// seeded in the last hours is inside whatever the time of day.
+        /// </summary>
+        public static Dictionary<string, string> Period(string control)
+        {
+            return Form(control + "$txtStartDate", DateTime.Now.AddDays(-1).ToString("M/d/yyyy"), control + "$StartTime_DropDownList", "12:00 AM",
+                        control + "$txtEndDate", DateTime.Now.AddDays(1).ToString("M/d/yyyy"), control + "$EndTime_DropDownList", "11:00 PM");
+        }
+
         public Site Get(string page)
         {
             return Send(new HttpRequestMessage(HttpMethod.Get, new Uri(new Uri(Root), page)));

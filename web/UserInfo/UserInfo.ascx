@@ -1,10 +1,8 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="~/023_part/src/user.ascx.cs" Inherits="UserInfo_UserInfo" %>
 <%@ Register Src="~/Common/WPT_DisplayMessage.ascx" TagName="DisplayMessage" TagPrefix="uc" %>
 <table>
-    <tr><td>User ID</td><td><asp:TextBox ID="txtUserID" runat="server" />
-        <asp:RequiredFieldValidator ID="rfvUserID" runat="server" ControlToValidate="txtUserID" ErrorMessage="*" ValidationGroup="User" /></td></tr>
-    <tr><td>User Name</td><td><asp:TextBox ID="txtUserName" runat="server" />
-        <asp:RequiredFieldValidator ID="rfvUserName" runat="server" ControlToValidate="txtUserName" ErrorMessage="*" ValidationGroup="User" /></td></tr>
+    <tr><td>User ID</td><td><asp:TextBox ID="txtUserID" runat="server" /></td></tr>
+    <tr><td>User Name</td><td><asp:TextBox ID="txtUserName" runat="server" /></td></tr>
     <tr><td>Password</td><td><asp:TextBox ID="txtPwd" runat="server" /></td></tr>
     <tr><td>Location</td><td><asp:TextBox ID="txtLocation" runat="server" /></td></tr>
     <tr><td>E-mail</td><td><asp:TextBox ID="txtEmailID" runat="server" /></td></tr>
@@ -15,7 +13,7 @@
         <asp:ListItem Value="1" Text="Read Only" />
     </asp:DropDownList></td></tr>
 </table>
-<asp:Button ID="btnAdd" runat="server" Text="Add" OnClick="btnAdd_Click" ValidationGroup="User" />
+<asp:Button ID="btnAdd" runat="server" Text="Add" OnClick="btnAdd_Click" />
 <asp:Button ID="btnCancel" runat="server" Text="Cancel" OnClick="btnCancel_Click" CausesValidation="false" />
 <asp:Label ID="lblErrorMessage" runat="server" ForeColor="Red" />
 <uc:DisplayMessage ID="objWPT_DisplayMessage" runat="server" />

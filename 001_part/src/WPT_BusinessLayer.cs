@@ -106,12 +106,18 @@ public class WPT_BusinessLayer
         get { return HttpContext.Current.Session["TempUnitF"].ToString() == "0"; }
     }
 
-    private static int ToDisplay(int fahrenheit)
+    /// <summary>
+    /// A temperature in °F in the unit the user shows (°C when TempUnitF is "0")
+    /// </summary>
+    public static int ToDisplay(int fahrenheit)
     {
         return IsCelsius ? (int)Math.Round((fahrenheit - 32) / 1.8) : fahrenheit;
     }
 
-    private static int ToFahrenheit(int display)
+    /// <summary>
+    /// A temperature in the unit the user shows, in °F
+    /// </summary>
+    public static int ToFahrenheit(int display)
     {
         return IsCelsius ? (int)Math.Round(display * 1.8) + 32 : display;
     }

@@ -65,7 +65,12 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             AddParameter(command, name, dbType, ParameterDirection.Output, size, DBNull.Value);
         }
 
-        private static DbParameter AddParameter(DbCommand command, string name, DbType dbType, ParameterDirection direction, int size, object value)
+        private static void AddParameter(DbCommand command, string name, DbType dbType, ParameterDirection direction, int size, object value)
+        {
+            command.Parameters.Add(NewParameter(command, name, dbType, direction, size, value));
+        }
+
+        private static DbParameter NewParameter(DbCommand command, string name, DbType dbType, ParameterDirection direction, int size, object value)
         {
             DbParameter parameter = command.CreateParameter();
             parameter.ParameterName = name;
@@ -73,7 +78,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             parameter.Direction = direction;
             parameter.Size = size;
             parameter.Value = value ?? DBNull.Value;
-            command.Parameters.Add(parameter);
             return parameter;
         }
 
@@ -146,11 +150,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
                         continue;
                     }
                     ParameterDirection direction = reader.GetString(1) == "IN" ? ParameterDirection.Input : ParameterDirection.InputOutput;
-                    DbParameter parameter = command.CreateParameter();
-                    parameter.ParameterName = parameterName;
-                    parameter.Direction = direction;
-                    parameter.Value = DBNull.Value;
-                    ordered.Add(parameter);
+                    ordered.Add(NewParameter(command, parameterName, DbType.String, direction, 0, DBNull.Value));
                 }
             }
             command.Parameters.Clear();

@@ -20,11 +20,6 @@ public partial class Commands_SetpointLimits : System.Web.UI.UserControl, IGoEve
 
     private WPT_Common objCommon = new WPT_Common();
 
-    private bool IsCelsius
-    {
-        get { return Session["TempUnitF"].ToString() == "0"; }
-    }
-
     protected void Page_PreRender(object sender, EventArgs e)
     {
         btnSend.Attributes.Clear();
@@ -53,9 +48,9 @@ public partial class Commands_SetpointLimits : System.Web.UI.UserControl, IGoEve
                 high = Math.Min(high, Convert.ToInt32(dr["SetPointHighLimit"]));
         }
         if (low != int.MinValue)
-            strLow = ToDisplay(low).ToString();
+            strLow = WPT_BusinessLayer.ToDisplay(low).ToString();
         if (high != int.MaxValue)
-            strHigh = ToDisplay(high).ToString();
+            strHigh = WPT_BusinessLayer.ToDisplay(high).ToString();
 
         lblLowLimit.Text = strLow;
         lblHighLimit.Text = strHigh;
@@ -77,8 +72,8 @@ public partial class Commands_SetpointLimits : System.Web.UI.UserControl, IGoEve
         }
 
         BCDCommandBuilder objBCDCommandBuilder = new BCDCommandBuilder();
-        objBCDCommandBuilder.Param1 = ToFahrenheit(low);
-        objBCDCommandBuilder.Param2 = ToFahrenheit(high);
+        objBCDCommandBuilder.Param1 = WPT_BusinessLayer.ToFahrenheit(low);
+        objBCDCommandBuilder.Param2 = WPT_BusinessLayer.ToFahrenheit(high);
         int nodeID = CommandSettings1.NodeGroupFlag ? 0 : CommandSettings1.NodeID;
         if (objBCDCommandBuilder.SendBCDCommand(nodeID, CommandSettings1.NodeGroupID, objCommon.constintCmdSetpointLimit))
         {
@@ -92,15 +87,5 @@ public partial class Commands_SetpointLimits : System.Web.UI.UserControl, IGoEve
             objWPT_DisplayMessage.DisplayError();
             objWPT_DisplayMessage.Visible = true;
         }
-    }
-
-    private int ToDisplay(int fahrenheit)
-    {
-        return IsCelsius ? (int)Math.Round((fahrenheit - 32) / 1.8) : fahrenheit;
-    }
-
-    private int ToFahrenheit(int display)
-    {
-        return IsCelsius ? (int)Math.Round(display * 1.8) + 32 : display;
     }
 }

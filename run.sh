@@ -29,7 +29,7 @@ start() {
             GRANT FILE ON *.* TO '$DB_USER'@'127.0.0.1';"
     fi
     # The site's log writes to c:\Temp\..., a relative path on Linux: run from the run folder so it lands there.
-    (cd "$RUN" && MONO_IOMAP=all exec setsid fastcgi-mono-server4 /applications=/:"$ROOT/web" /socket=tcp:127.0.0.1:9000 \
+    (cd "$RUN" && exec setsid fastcgi-mono-server4 /applications=/:"$ROOT/web" /socket=tcp:127.0.0.1:9000 \
         </dev/null >"$RUN/fastcgi.log" 2>&1) &
     echo $! >"$RUN/fastcgi.pid"
     sed "s|WEB_ROOT|$ROOT/web|" nginx.conf >"$RUN/nginx.conf"

@@ -118,7 +118,6 @@ CREATE TABLE WPT_FwdChannelData (
   HopCount INT NULL,
   RoutingInfo VARCHAR(100) NULL,
   RSSI VARCHAR(100) NULL,
-  OccOverride TINYINT(1) NULL,
   FWVersion VARCHAR(20) NULL,
   ProcessStatusID INT NULL,
   KEY (OrginatorID, CreatedTime)
@@ -216,14 +215,6 @@ CREATE TABLE WPT_ProfileSetPoints (
   SetPointTime VARCHAR(10) NOT NULL,
   SetPointTemp INT NOT NULL,
   StatusID INT NOT NULL DEFAULT 1
-);
-
-CREATE TABLE WPT_Holidays (
-  ID INT AUTO_INCREMENT PRIMARY KEY,
-  NodeGroupID INT NULL,
-  HolidayDate DATETIME NULL,
-  Remarks VARCHAR(255) NULL,
-  CreatedBy VARCHAR(50) NULL
 );
 
 -- T-SQL's getdate(), so the given SQL runs unchanged.

@@ -80,7 +80,7 @@ BEGIN
   FROM WPT_NodeCalibrationStatus c WHERE c.NodeID = p_NodeID AND c.[Offset] IS NOT NULL ORDER BY c.ID DESC LIMIT 5;
 END //
 
--- Network health of every node: latest reading, routing and RSSI (current per hop, minimum, average).
+-- Network health of every node: latest reading, routing and RSSI (current per hop; minimum and average of each reading's weakest hop).
 CREATE PROCEDURE usp_GetNodeStatus(IN TempUnitF INT)
 BEGIN
   SET TempUnitF = IFNULL(TempUnitF, 1);
@@ -91,9 +91,11 @@ BEGIN
          f.HopCount, f.Battery, f.RoutingInfo, f.RSSI AS RSSICurrent, r.RSSIMin, r.RSSIAvgMin, f.CreatedTime AS Time
   FROM WPT_Nodes n
   JOIN WPT_FwdChannelData f ON f.ID = (SELECT MAX(x.ID) FROM WPT_FwdChannelData x WHERE x.OrginatorID = n.ID)
-  LEFT JOIN (SELECT OrginatorID, MIN(CAST(SUBSTRING_INDEX(RSSI, ' ', 1) AS SIGNED)) AS RSSIMin,
-                    ROUND(AVG(CAST(SUBSTRING_INDEX(RSSI, ' ', 1) AS SIGNED))) AS RSSIAvgMin
-             FROM WPT_FwdChannelData WHERE RSSI IS NOT NULL AND RSSI <> '' GROUP BY OrginatorID) r ON r.OrginatorID = n.ID
+  LEFT JOIN (SELECT OrginatorID, MIN(Weakest) AS RSSIMin, ROUND(AVG(Weakest)) AS RSSIAvgMin
+             FROM (SELECT x.ID, x.OrginatorID, MIN(h.Hop) AS Weakest
+                   FROM WPT_FwdChannelData x, JSON_TABLE(CONCAT('[', REPLACE(TRIM(x.RSSI), ' ', ','), ']'), '$[*]' COLUMNS (Hop INT PATH '$')) h
+                   WHERE x.RSSI IS NOT NULL AND x.RSSI <> '' GROUP BY x.ID, x.OrginatorID) w
+             GROUP BY OrginatorID) r ON r.OrginatorID = n.ID
   ORDER BY n.ID;
 END //
 

@@ -37,22 +37,7 @@ BEGIN
   ORDER BY d.CreatedTime, n.ID;
 END //
 
--- The trend graph's readings of a comma list of node ids in a period, in the main and the archive database.
-DELIMITER //
-CREATE PROCEDURE usp_RptGetDataForGraph(IN p_NodeID VARCHAR(4000), IN p_StartDate DATETIME, IN p_EndDate DATETIME, IN TempUnitF INT)
-BEGIN
-  SET TempUnitF = IFNULL(TempUnitF, 1);
-  SELECT f.OrginatorID,
-         CASE WHEN TempUnitF = 0 THEN ROUND((f.AmbientTemp - 32) / 1.8, 1) ELSE f.AmbientTemp END AS AmbientTemp,
-         CASE WHEN TempUnitF = 0 THEN ROUND((f.SetTemp - 32) / 1.8, 1) ELSE f.SetTemp END AS SetTemp,
-         f.CreatedTime, f.Pressure, f.DeadbandSpan AS DeadBandSpan, LPAD(HEX(f.OrginatorID), 4, '0') AS NodeID,
-         CASE WHEN TempUnitF = 0 THEN ROUND((f.CoolAbove - 32) / 1.8, 1) ELSE f.CoolAbove END AS CoolAbove,
-         CASE WHEN TempUnitF = 0 THEN ROUND((f.HeatBelow - 32) / 1.8, 1) ELSE f.HeatBelow END AS HeatBelow
-  FROM WPT_FwdChannelData f
-  WHERE FIND_IN_SET(f.OrginatorID, p_NodeID) > 0 AND f.CreatedTime BETWEEN p_StartDate AND p_EndDate
-  ORDER BY f.OrginatorID, f.CreatedTime;
-END //
-USE WPT_Arch //
+-- The trend graph's readings of a comma list of node ids in a period.
 CREATE PROCEDURE usp_RptGetDataForGraph(IN p_NodeID VARCHAR(4000), IN p_StartDate DATETIME, IN p_EndDate DATETIME, IN TempUnitF INT)
 BEGIN
   SET TempUnitF = IFNULL(TempUnitF, 1);

@@ -25,12 +25,8 @@ CREATE PROCEDURE usp_AddNode(IN NodeID INT, IN NodeName VARCHAR(100), IN Locatio
                              IN OffsetValue INT, IN p_CreatedBy VARCHAR(50), OUT p_ErrorMsg VARCHAR(1000), IN IsDeadband INT)
 BEGIN
   SET p_ErrorMsg = '';
-  IF EXISTS (SELECT 1 FROM WPT_Nodes WHERE ID = NodeID) THEN
-    SET p_ErrorMsg = 'Node ID already exists.';
-  ELSE
-    INSERT INTO WPT_Nodes (ID, NodeName, Location, BACnetObjectID, OffsetValue, NetworkID, IsDeadband, CreatedBy, CreatedDate)
-    VALUES (NodeID, NodeName, Location, BacnetID, OffsetValue, (SELECT ID FROM WPT_Hub LIMIT 1), IsDeadband, p_CreatedBy, NOW());
-  END IF;
+  INSERT INTO WPT_Nodes (ID, NodeName, Location, BACnetObjectID, OffsetValue, NetworkID, IsDeadband, CreatedBy, CreatedDate)
+  VALUES (NodeID, NodeName, Location, BacnetID, OffsetValue, (SELECT ID FROM WPT_Hub LIMIT 1), IsDeadband, p_CreatedBy, NOW());
 END //
 
 -- Adds or updates a node group; NodeList is the comma list of its member node IDs.

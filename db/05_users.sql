@@ -8,14 +8,10 @@ CREATE PROCEDURE usp_InsertUserDetails(IN p_UserId VARCHAR(50), IN p_UserName VA
   IN p_UserType INT, IN p_CreatedBy VARCHAR(50), OUT p_ErrorMsg VARCHAR(1000))
 BEGIN
   SET p_ErrorMsg = '';
-  IF TRIM(IFNULL(p_UserId, '')) = '' OR TRIM(IFNULL(p_UserName, '')) = '' THEN
-    SET p_ErrorMsg = 'User ID and User Name are required.';
-  ELSE
-    INSERT INTO WPT_Users (UserID, UserName, Password, Location, Email, Phone, PhonePrefix, UserType, CreatedBy, CreatedDate)
-    VALUES (p_UserId, p_UserName, IFNULL(p_Password, ''), p_Location, p_EmailID, p_Phone, p_PhonePrefix, p_UserType, p_CreatedBy, NOW())
-    ON DUPLICATE KEY UPDATE UserName = VALUES(UserName), Password = VALUES(Password), Location = VALUES(Location),
-      Email = VALUES(Email), Phone = VALUES(Phone), PhonePrefix = VALUES(PhonePrefix), UserType = VALUES(UserType);
-  END IF;
+  INSERT INTO WPT_Users (UserID, UserName, Password, Location, Email, Phone, PhonePrefix, UserType, CreatedBy, CreatedDate)
+  VALUES (p_UserId, p_UserName, IFNULL(p_Password, ''), p_Location, p_EmailID, p_Phone, p_PhonePrefix, p_UserType, p_CreatedBy, NOW())
+  ON DUPLICATE KEY UPDATE UserName = VALUES(UserName), Password = VALUES(Password), Location = VALUES(Location),
+    Email = VALUES(Email), Phone = VALUES(Phone), PhonePrefix = VALUES(PhonePrefix), UserType = VALUES(UserType);
 END //
 
 CREATE PROCEDURE usp_DeleteUser(IN p_UserID VARCHAR(50), OUT p_ErrorMsg VARCHAR(300))

@@ -46,7 +46,7 @@ BEGIN
   VALUES (p_NodeID, p_Offset, p_ControlPressure, p_Date, p_Status);
 END //
 
--- Saves the demand response settings (the single row); an empty password keeps the stored one.
+-- Saves the demand response settings (the single row).
 CREATE PROCEDURE usp_InsertIxteDorSettings(IN p_SetTempOption SMALLINT, IN p_Delta1 SMALLINT, IN p_Delta2 SMALLINT,
   IN p_Price1SetTemp SMALLINT, IN p_Price3SetTemp SMALLINT, IN p_Price5SetTemp SMALLINT, IN p_DRAPWSUsername VARCHAR(100),
   IN p_DRAPWSPassword VARCHAR(100), IN p_DRAPWSUrl VARCHAR(255), IN p_UserParticipationFlag SMALLINT, OUT p_ErrorMsg VARCHAR(300))
@@ -54,7 +54,7 @@ BEGIN
   SET p_ErrorMsg = '';
   UPDATE WPT_IxteDorSettings SET SetTempOption = p_SetTempOption, Delta1 = p_Delta1, Delta2 = p_Delta2,
     Price1SetTemp = p_Price1SetTemp, Price3SetTemp = p_Price3SetTemp, Price5SetTemp = p_Price5SetTemp,
-    DRAPWSUsername = p_DRAPWSUsername, DRAPWSPassword = IF(IFNULL(p_DRAPWSPassword, '') = '', DRAPWSPassword, p_DRAPWSPassword),
+    DRAPWSUsername = p_DRAPWSUsername, DRAPWSPassword = p_DRAPWSPassword,
     DRAPHost = p_DRAPWSUrl, UserParticipationFlag = p_UserParticipationFlag;
 END //
 

@@ -3,7 +3,7 @@ USE dbo;
 DELIMITER //
 
 -- Saves a profile: p_SetPointTime ("HH:mm") and p_SetPointTemp (1 occupied, 0 unoccupied) are parallel
--- comma lists of 2 or 4 setpoints, whose times must increase.
+-- comma lists of the setpoints, in the order the widget shows them.
 CREATE PROCEDURE usp_UpdateProfileData(IN p_ProfileID INT, IN p_ProfileTypeID INT, IN p_ProfileName VARCHAR(100), IN p_CustomDate DATETIME,
   IN p_NodeGroupID INT, IN p_CreatedBy VARCHAR(50), IN p_SetPointTime VARCHAR(100), IN p_SetPointTemp VARCHAR(100), OUT p_ErrorMsg VARCHAR(300))
 BEGIN
@@ -11,33 +11,20 @@ BEGIN
   DECLARE v_ProfileID INT DEFAULT IFNULL(p_ProfileID, 0);
   DECLARE i INT DEFAULT 1;
   SET p_ErrorMsg = '';
-  IF v_Count NOT IN (2, 4) OR v_Count <> 1 + LENGTH(p_SetPointTemp) - LENGTH(REPLACE(p_SetPointTemp, ',', '')) THEN
-    SET p_ErrorMsg = 'A profile has 2 or 4 setpoints, each with a time and a level.';
+  IF v_ProfileID = 0 THEN
+    INSERT INTO WPT_Profile (ProfileName, ProfileTypeID, CustomDate, NodeGroupID, StatusID, CreatedBy, CreatedDate)
+    VALUES (p_ProfileName, p_ProfileTypeID, p_CustomDate, p_NodeGroupID, 1, p_CreatedBy, NOW());
+    SET v_ProfileID = LAST_INSERT_ID();
   ELSE
-    WHILE i < v_Count AND p_ErrorMsg = '' DO
-      IF SUBSTRING_INDEX(SUBSTRING_INDEX(p_SetPointTime, ',', i + 1), ',', -1) <= SUBSTRING_INDEX(SUBSTRING_INDEX(p_SetPointTime, ',', i), ',', -1) THEN
-        SET p_ErrorMsg = 'Each setpoint must start later than the one before it.';
-      END IF;
-      SET i = i + 1;
-    END WHILE;
+    UPDATE WPT_Profile SET ProfileName = p_ProfileName, CustomDate = p_CustomDate WHERE ID = v_ProfileID;
+    UPDATE WPT_ProfileSetPoints SET StatusID = 2 WHERE ProfileID = v_ProfileID AND StatusID = 1;
   END IF;
-  IF p_ErrorMsg = '' THEN
-    IF v_ProfileID = 0 THEN
-      INSERT INTO WPT_Profile (ProfileName, ProfileTypeID, CustomDate, NodeGroupID, StatusID, CreatedBy, CreatedDate)
-      VALUES (p_ProfileName, p_ProfileTypeID, p_CustomDate, p_NodeGroupID, 1, p_CreatedBy, NOW());
-      SET v_ProfileID = LAST_INSERT_ID();
-    ELSE
-      UPDATE WPT_Profile SET ProfileName = p_ProfileName, CustomDate = p_CustomDate WHERE ID = v_ProfileID;
-      UPDATE WPT_ProfileSetPoints SET StatusID = 2 WHERE ProfileID = v_ProfileID AND StatusID = 1;
-    END IF;
-    SET i = 1;
-    WHILE i <= v_Count DO
-      INSERT INTO WPT_ProfileSetPoints (ProfileID, SetPointNo, SetPointTime, SetPointTemp, StatusID)
-      VALUES (v_ProfileID, i, SUBSTRING_INDEX(SUBSTRING_INDEX(p_SetPointTime, ',', i), ',', -1),
-              SUBSTRING_INDEX(SUBSTRING_INDEX(p_SetPointTemp, ',', i), ',', -1), 1);
-      SET i = i + 1;
-    END WHILE;
-  END IF;
+  WHILE i <= v_Count DO
+    INSERT INTO WPT_ProfileSetPoints (ProfileID, SetPointNo, SetPointTime, SetPointTemp, StatusID)
+    VALUES (v_ProfileID, i, SUBSTRING_INDEX(SUBSTRING_INDEX(p_SetPointTime, ',', i), ',', -1),
+            SUBSTRING_INDEX(SUBSTRING_INDEX(p_SetPointTemp, ',', i), ',', -1), 1);
+    SET i = i + 1;
+  END WHILE;
 END //
 
 CREATE PROCEDURE usp_DeleteProfileData(IN p_ProfileTypeID INT, IN p_NodeGroupID INT, IN p_ModifiedBy VARCHAR(50), OUT p_ErrorMsg VARCHAR(1000))

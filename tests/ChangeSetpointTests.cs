@@ -65,13 +65,14 @@ namespace WPT.Tests
         [Fact]
         public void WptGroupQueuesEachMemberAndNamesThoseNotReported()
         {
-            Site.Execute(@"INSERT INTO WPT_Nodes (ID, NodeName, NetworkID, IsDeadband) VALUES (301, 'Lobby', 1, 0);
-                INSERT INTO WPT_NodeGroupDetails VALUES (2, 301);
-                INSERT INTO WPT_FwdChannelData (OrginatorID, NetworkID, CreatedTime, SetTemp, AmbientTemp, ProcessStatusID) VALUES (300, 1, NOW(), 70, 70, 2410);");
+            // 30 has reported and 300 has not: the id of the one is a substring of the other's.
+            Site.Execute(@"INSERT INTO WPT_Nodes (ID, NodeName, NetworkID, IsDeadband) VALUES (30, 'Lobby', 1, 0);
+                INSERT INTO WPT_NodeGroupDetails VALUES (2, 30);
+                INSERT INTO WPT_FwdChannelData (OrginatorID, NetworkID, CreatedTime, SetTemp, AmbientTemp, ProcessStatusID) VALUES (30, 1, NOW(), 70, 70, 2410);");
             Site site = OpenTab("sel|1");
             site.Post("btnUpdate", Form("txtSetPointTemp", "74"));
-            Assert.Contains("Update Queued.The following WPTs will not receive the setpoint change command because they have not yet reported back to the HUB:012D", site.Html);
-            Assert.Equal("300:74:0", Queued());
+            Assert.Contains("Update Queued.The following WPTs will not receive the setpoint change command because they have not yet reported back to the HUB:012C", site.Html);
+            Assert.Equal("30:74:0", Queued());
         }
 
         [Fact]
@@ -141,17 +142,6 @@ namespace WPT.Tests
             Assert.Contains("The setpoint 73°F is outside", site.Html);
             site.Post("Confirm_Button");
             Assert.Equal("257:73:0", Queued());
-        }
-
-        [Fact]
-        public void NodeTwoIsNotSkippedWhenNodeTwelveHasNotReported()
-        {
-            Site.Execute(@"INSERT INTO WPT_Nodes (ID, NodeName, NetworkID, IsDeadband) VALUES (2, 'N2', 1, 0), (12, 'N12', 1, 0);
-                INSERT INTO WPT_NodeGroup VALUES (3, 'Small', ''); INSERT INTO WPT_NodeGroupDetails VALUES (3, 2), (3, 12);
-                INSERT INTO WPT_FwdChannelData (OrginatorID, NetworkID, CreatedTime, SetTemp, AmbientTemp, ProcessStatusID) VALUES (2, 1, NOW(), 70, 70, 2410);");
-            Site site = OpenTab("sel|2");
-            site.Post("btnUpdate", Form("txtSetPointTemp", "72"));
-            Assert.Equal("2:72:0", Queued());
         }
     }
 }

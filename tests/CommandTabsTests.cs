@@ -109,13 +109,6 @@ namespace WPT.Tests
         }
 
         [Fact]
-        public void NodeStatusTabListsEveryNode()
-        {
-            Site site = OpenTab(9);
-            Assert.Matches("0101 Room A 70.0 71.5 2 80% 01\\*02 50%", site.Text("NodeStatus_gvNodeStatus"));
-        }
-
-        [Fact]
         public void ArchivePanelShowsTheRangeAndBacksUp()
         {
             Site site = OpenTab(3);

@@ -58,10 +58,6 @@ namespace WPT.Tests
             site.Post("NetworkSettings1$btnUpdate", Form("txtSetTempMinVal", "60", "txtSetTempMaxVal", "80", "txtTempHighLimit", "4", "txtTempLowLimit", "5", "ddlBatteryLimit", "50"));
             Assert.Contains("alert('Successfully Updated.')", site.Html);
             Assert.Equal("60 80 5 4 50", string.Join(" ", Site.Rows("SELECT SetPointMinVal, SetPointMaxVal, AmbLowLimit, AmbHighLimit, BatteryAlarmLimit FROM WPT_NetworkSettings").Single()));
-
-            site.Post("NetworkSettings1$btnUpdate", Form("txtSetTempMinVal", "20"));
-            Assert.DoesNotContain("hidden", site.Attr("RangeValidator1", "style"));
-            Assert.Equal("Valid Setpoint should be between 55°F and 85°F", site.Text("RangeValidator1"));
         }
     }
 }

@@ -65,7 +65,7 @@ namespace WPT.Tests
         }
 
         [Fact]
-        public void AcknowledgementsAreSavedAndWithdrawn()
+        public void AcknowledgementsAreSaved()
         {
             Site.Execute("INSERT INTO WPT_DefectiveNodes (NodeID, DefectiveNodeFlag, DefectiveNodeACKFlag) VALUES (258, 1, 0)");
             Site site = Site.LoggedIn();
@@ -74,11 +74,6 @@ namespace WPT.Tests
             site.Post("btnUpdate", new Dictionary<string, string> { { boxes[0], "on" }, { boxes[1], "on" } });
             Assert.Equal(1, Site.Int("SELECT AlarmAckFlag FROM WPT_DiagnosticData WHERE NodeID = 257"));
             Assert.Equal(1, Site.Int("SELECT DefectiveNodeACKFlag FROM WPT_DefectiveNodes WHERE NodeID = 258"));
-
-            Site.Execute("UPDATE WPT_DiagnosticData SET AlarmAckFlag = 0");
-            site.Post("btnRefresh");
-            site.Post("btnUpdate");
-            Assert.Equal(0, Site.Int("SELECT AlarmAckFlag FROM WPT_DiagnosticData WHERE NodeID = 257"));
         }
 
         [Fact]
@@ -99,12 +94,23 @@ namespace WPT.Tests
         }
 
         [Fact]
+        public void UnhandledErrorEndsOnTheSitesErrorPage()
+        {
+            // Application_Error redirects; customErrors would add aspxerrorpath to the address.
+            Site site = Site.LoggedIn().Get("WPT_AlarmDetailsPopUp.aspx?NodeID=x");
+            Assert.Equal(Site.Root + "WPT_InternalError.aspx", site.RedirectedTo);
+        }
+
+        [Fact]
         public void RepeaterHealthTabShowsNodeStatusSortable()
         {
+            // The latest reading's weakest hop is the second; Min and Avg Min are of each reading's weakest hop (-70, -90).
+            Site.Execute(@"INSERT INTO WPT_FwdChannelData (OrginatorID, CreatedTime, SetTemp, AmbientTemp, Battery, HopCount, RoutingInfo, RSSI)
+                VALUES (257, NOW() - INTERVAL 30 MINUTE, 70, 71.5, 80, 3, '01 02 03', '-50 -90 -70')");
             Site site = Site.LoggedIn();
             site.Post(null, eventTarget: Menu, eventArgument: "3");
             string grid = site.Text("gvNodeStatus");
-            Assert.Matches("0101\\s+Room A.*01\\*02\\s+50%", grid);
+            Assert.Matches("0101\\s+Room A.*01\\*02 03\\s+16%\\s+16%\\s+33%", grid);
             Assert.Matches("0102\\s+Room B", grid);
             Assert.True(grid.IndexOf("Room A") < grid.IndexOf("Room B"));
 

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -94,40 +92,30 @@ namespace WPT.Tests
             site.Post(Prefix + "TrendReport1$btnViewChart", form);
             Assert.Equal(1 + 24, Regex.Matches(site.Html, "title=\"0102_ZoneTemp").Count);
             Assert.Contains("title=\"0101_ZoneTemp\n Timestamp=", site.Html);
-            string src = site.Attr("TrendReport1_ChartWebControl1", "src");
-            using (Bitmap chart = new Bitmap(new MemoryStream(site.Download(src))))
-            {
-                Assert.Equal(900, chart.Width);
-                bool drawn = false;
-                for (int x = 0; x < chart.Width && !drawn; x++)
-                    for (int y = 0; y < chart.Height && !drawn; y++)
-                    {
-                        Color c = chart.GetPixel(x, y);
-                        drawn = c.R > 200 && c.G < 80 && c.B < 80;
-                    }
-                Assert.True(drawn, "the second series (red) is drawn");
-            }
 
             site.Post(Prefix + "TrendReport1$Export_Button", form);
             string[] lines = Lines(site);
             Assert.StartsWith("NodeID\tAmbient Temp(F)\tSet Temp(F)\tCreatedTime", lines[0]);
             Assert.Equal(1 + 1 + 25, lines.Length);
             Assert.StartsWith("0101\t71.50\t70.00\t", lines[1]);
+
+            // Two nodes over a past period: the shared X axis ends at the last reading, not now,
+            // so the points spread across the plot.
+            Site.Execute(@"INSERT INTO WPT_FwdChannelData (OrginatorID, CreatedTime, SetTemp, AmbientTemp)
+                SELECT id, NOW() - INTERVAL 3 DAY - INTERVAL seq HOUR, 70, 71 FROM seq_0_to_9, (SELECT 257 AS id UNION SELECT 258) n;");
+            form[Prefix + "TrendReport1$txtStartDate"] = DateTime.Now.AddDays(-4).ToString("M/d/yyyy");
+            form[Prefix + "TrendReport1$txtEndDate"] = DateTime.Now.AddDays(-2).ToString("M/d/yyyy");
+            site = OpenReport(3).Post(Prefix + "TrendReport1$btnViewChart", form);
+            int[] xs = Regex.Matches(site.Html, "<area shape=\"circle\" coords=\"(\\d+),").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+            Assert.Equal(2 * 2 * 10, xs.Length); // zone temp and setpoint of each node
+            Assert.True(xs.Max() - xs.Min() > 400, "points spread from x " + xs.Min() + " to " + xs.Max());
         }
 
         [Fact]
-        public void EmptyPeriodAndBadDatesGiveTheMessages()
+        public void TrendGraphRefusesAnEndBeforeTheStartAndAnEmptyNodeList()
         {
-            Site site = OpenReport(0);
+            Site site = OpenReport(3);
             string yesterday = DateTime.Now.AddDays(-3).ToString("M/d/yyyy");
-            site.Post(Prefix + "WPT_RptDailyPerformance1$btnViewChart", new Dictionary<string, string>
-            {
-                { Prefix + "WPT_RptDailyPerformance1$txtStartDate", yesterday },
-                { Prefix + "WPT_RptDailyPerformance1$txtEndDate", yesterday }
-            });
-            Assert.Contains("No data for the selected period.", site.Html);
-
-            site.Post(null, eventTarget: Prefix + "Menu3", eventArgument: "3");
             site.Post(Prefix + "TrendReport1$btnViewChart", new Dictionary<string, string>
             {
                 { Prefix + "TrendReport1$txtNodeIDs", "0101" },

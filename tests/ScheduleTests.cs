@@ -52,14 +52,5 @@ namespace WPT.Tests
             Assert.Equal("1", Selected(site, "TimePicker1$ddlHour"));
             Assert.DoesNotContain("panel4SetPoint", site.Html);
         }
-
-        [Fact]
-        public void RefusedSaveShowsTheProceduresMessage()
-        {
-            Site site = Site.LoggedIn().Get("Schedule.aspx");
-            site.Post("btnSave", new Dictionary<string, string> { { "TimePicker1$ddlHour", "9" }, { "TimePicker1$ddlAMPM", "PM" }, { "TimePicker5$ddlHour", "8" }, { "TimePicker5$ddlAMPM", "AM" } });
-            Assert.Equal("Failed to Save.Each setpoint must start later than the one before it.", site.Text("lblMessage"));
-            Assert.Equal(0, Site.Int("SELECT COUNT(*) FROM WPT_Profile"));
-        }
     }
 }

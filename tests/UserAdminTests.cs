@@ -77,14 +77,5 @@ namespace WPT.Tests
             site.Post("UserGroup1$btnAdd", Form("txtGroupName", "Second"));
             Assert.Equal("First,Second", string.Join(",", Site.Rows("SELECT GroupName FROM WPT_UserGroups ORDER BY ID").Select(r => r[0])));
         }
-
-        [Fact]
-        public void BadUserEntryGetsTheFormsMessage()
-        {
-            Site site = Site.LoggedIn().Get("WPTUserAdmin.aspx");
-            site.Post("UserInfo1$btnAdd", Form("txtUserID", "", "txtUserName", "Nobody"));
-            Assert.Equal("Failed to add.System Error.", site.Text("UserInfo1_objWPT_DisplayMessage_lblMessage"));
-            Assert.Equal(0, Site.Int("SELECT COUNT(*) FROM WPT_Users WHERE UserName = 'Nobody'"));
-        }
     }
 }

@@ -12,7 +12,7 @@
     </asp:DropDownList>
     <wpt:SetPointSettings ID="SetPointSettings1" runat="server" />
     <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
-    <asp:Button ID="btnDelete" runat="server" Text="Delete" OnClick="btnDelete_Click" OnClientClick="return confirm('This will delete the schedule. Are you sure?');" />
+    <asp:Button ID="btnDelete" runat="server" Text="Delete" OnClick="btnDelete_Click" />
     <uc:DisplayMessage ID="objWPT_DisplayMessage" runat="server" />
     <asp:SqlDataSource ID="sqldsNodeGroups" runat="server" ConnectionString="<%$ ConnectionStrings:WPTConnectionString %>"
         ProviderName="<%$ ConnectionStrings:WPTConnectionString.ProviderName %>"

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Globalization;
-using System.Linq;
 using System.Web.UI.WebControls;
 
 /// <summary>
@@ -45,8 +44,15 @@ public partial class Schedule : System.Web.UI.Page
         int profileID = objDBComponents.GetProfileID(int.Parse(ddlNodeGroup.SelectedValue), int.Parse(ddlProfileType.SelectedValue));
         DataRow[] setPoints = profileID == 0 ? new DataRow[0]
             : objDBComponents.GetProfileSetPointData(profileID).Tables[0].Select("", "SetPointNo");
-        SetPointSettings1.SetPointTime = setPoints.Select(r => DateTime.ParseExact(r["SetPointTime"].ToString(), "HH:mm", CultureInfo.InvariantCulture)).ToArray();
-        SetPointSettings1.SetPointTemperature = setPoints.Select(r => r["SetPointTemp"].ToString()).ToArray();
+        DateTime[] times = new DateTime[setPoints.Length];
+        string[] temps = new string[setPoints.Length];
+        for (int i = 0; i < setPoints.Length; i++)
+        {
+            times[i] = DateTime.ParseExact(setPoints[i]["SetPointTime"].ToString(), "HH:mm", CultureInfo.InvariantCulture);
+            temps[i] = setPoints[i]["SetPointTemp"].ToString();
+        }
+        SetPointSettings1.SetPointTime = times;
+        SetPointSettings1.SetPointTemperature = temps;
     }
 
     protected void btnSave_Click(object sender, EventArgs e)
@@ -54,7 +60,11 @@ public partial class Schedule : System.Web.UI.Page
         string strErrorMessage;
         int nodeGroupID = int.Parse(ddlNodeGroup.SelectedValue);
         int profileTypeID = int.Parse(ddlProfileType.SelectedValue);
-        string times = string.Join(",", SetPointSettings1.SetPointTime.Select(t => t.ToString("HH:mm", CultureInfo.InvariantCulture)).ToArray());
+        DateTime[] setPointTimes = SetPointSettings1.SetPointTime;
+        string[] timeTexts = new string[setPointTimes.Length];
+        for (int i = 0; i < setPointTimes.Length; i++)
+            timeTexts[i] = setPointTimes[i].ToString("HH:mm", CultureInfo.InvariantCulture);
+        string times = string.Join(",", timeTexts);
         string temps = string.Join(",", SetPointSettings1.SetPointTemperature);
         if (objDBComponents.UpdateProfileData(objDBComponents.GetProfileID(nodeGroupID, profileTypeID), ddlNodeGroup.SelectedItem.Text + " " + ddlProfileType.SelectedItem.Text,
                                               profileTypeID, DateTime.Now, nodeGroupID, Session["UserID"].ToString(), times, temps, out strErrorMessage))

@@ -32,9 +32,10 @@ namespace WPT_BackChannelDataComponent
         public DataSet GetNodeGroupDetails(int NodeGroupID)
         {
             Database db = DatabaseFactory.CreateDatabase();
-            string strSQL = String.Format("SELECT a.NodeGroupID, a.NodeID, b.NodeName, b.IsDeadband FROM WPT_NodeGroupDetails a " +
-                            "INNER JOIN WPT_Nodes b ON a.NodeID=b.ID WHERE a.NodeGroupID={0} ORDER BY a.NodeID", NodeGroupID);
+            string strSQL = "SELECT a.NodeGroupID, a.NodeID, b.NodeName, b.IsDeadband FROM WPT_NodeGroupDetails a " +
+                            "INNER JOIN WPT_Nodes b ON a.NodeID=b.ID WHERE a.NodeGroupID=@NodeGroupID ORDER BY a.NodeID";
             DbCommand dbcommand = db.GetSqlStringCommand(strSQL);
+            db.AddInParameter(dbcommand, "@NodeGroupID", DbType.Int32, NodeGroupID);
             return db.ExecuteDataSet(dbcommand);
         }
 
@@ -44,10 +45,11 @@ namespace WPT_BackChannelDataComponent
         public DataSet GetNodeDetailsAndOccState(int NodeGroupID)
         {
             Database db = DatabaseFactory.CreateDatabase();
-            string strSQL = String.Format("SELECT a.NodeID, c.IsToDEnabled, b.OccState FROM WPT_NodeGroupDetails a " +
+            string strSQL = "SELECT a.NodeID, c.IsToDEnabled, b.OccState FROM WPT_NodeGroupDetails a " +
                             "INNER JOIN WPT_Nodes b ON a.NodeID=b.ID INNER JOIN WPT_NodeGroupSetPoint c ON c.NodeGroupID=a.NodeGroupID " +
-                            "WHERE a.NodeGroupID={0}", NodeGroupID);
+                            "WHERE a.NodeGroupID=@NodeGroupID";
             DbCommand dbcommand = db.GetSqlStringCommand(strSQL);
+            db.AddInParameter(dbcommand, "@NodeGroupID", DbType.Int32, NodeGroupID);
             return db.ExecuteDataSet(dbcommand);
         }
 
@@ -172,8 +174,8 @@ namespace WPT_BackChannelDataComponent
         public int IsBCDExist(int nodeID)
         {
             Database db = DatabaseFactory.CreateDatabase();
-            string strSQL = String.Format("SELECT Command FROM WPT_BackChannelData WHERE NodeID={0} AND StatusID=0 ORDER BY ID DESC LIMIT 1", nodeID);
-            DbCommand dbcommand = db.GetSqlStringCommand(strSQL);
+            DbCommand dbcommand = db.GetSqlStringCommand("SELECT Command FROM WPT_BackChannelData WHERE NodeID=@NodeID AND StatusID=0 ORDER BY ID DESC LIMIT 1");
+            db.AddInParameter(dbcommand, "@NodeID", DbType.Int32, nodeID);
             object value = db.ExecuteScalar(dbcommand);
             return value == null ? 0 : Convert.ToInt32(value);
         }

@@ -68,8 +68,6 @@ public class WPT_BusinessLayer
         int battery;
         if (!int.TryParse(strBattery, out battery))
             return strBattery == "&nbsp;" ? "" : strBattery;
-        if (battery > 100)
-            return "Line Powered";
         return battery.ToString() + "%";
     }
 

@@ -44,7 +44,7 @@ public class WPT_Graph : System.Web.UI.UserControl
     protected Syncfusion.Web.UI.WebControls.Chart.ChartWebControl ChartWebControl1;
     
     DateTime startDt_G=DateTime.Now;
-    DateTime endDt_G=DateTime.Now;
+    DateTime endDt_G=DateTime.MinValue;
 
     bool UpdateGraph = true;
     int MAX_DATA_COMPRESSION_POINTS = 3000;
@@ -795,8 +795,8 @@ public class WPT_Graph : System.Web.UI.UserControl
                 DateTime.TryParse(dt.Rows[dt.Rows.Count-1].ItemArray[3].ToString(), out dte);
 
                 // With more than one node, the range is compared against the span stored by the
-                // previous call, so that series plotted one after another share an axis. The
-                // fields start at DateTime.Now on each request.
+                // previous call, so that series plotted one after another share an axis. On each
+                // request the start field begins at DateTime.Now and the end field at DateTime.MinValue.
                 if (txtNodeIDs.Text.Split(new char[] { ',' }).Count() > 1)
                 {
                     if (startDt_G < dts)

@@ -1,9 +1,11 @@
 // Stand-in for the AjaxControlToolkit extenders, which cannot be had here. Only the members the program
-// uses. The calendar and the key filter render nothing (dates and numbers are typed into their boxes);
-// the numeric up/down extender renders a few lines of script that step its box within Minimum and Maximum,
-// and the modal popup a few lines that show its panel when its target is clicked or Show() was called.
+// uses. The calendar renders nothing (dates are typed into their boxes); the key filter renders a few lines
+// of script that keep out of its box the keys its FilterType and ValidChars do not allow, the numeric up/down
+// extender a few that step its box within Minimum and Maximum, and the modal popup a few that show its panel
+// when its target is clicked or Show() was called.
 using System;
 using System.Globalization;
+using System.Web;
 using System.Web.UI;
 
 namespace AjaxControlToolkit
@@ -31,22 +33,30 @@ namespace AjaxControlToolkit
     public class CalendarExtender : ExtenderControlBase
     {
         public string PopupButtonID { get; set; }
-        public string Format { get; set; }
     }
 
     [Flags]
     public enum FilterTypes
     {
         Custom = 1,
-        Numbers = 2,
-        UppercaseLetters = 4,
-        LowercaseLetters = 8
+        Numbers = 2
     }
 
     public class FilteredTextBoxExtender : ExtenderControlBase
     {
         public FilterTypes FilterType { get; set; }
         public string ValidChars { get; set; }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            if (!Enabled)
+                return;
+            string valid = ((FilterType & FilterTypes.Numbers) != 0 ? "0123456789" : "") + ((FilterType & FilterTypes.Custom) != 0 ? ValidChars : "");
+            writer.Write(string.Format(
+                "<script>(function(){{var b=document.getElementById('{0}');if(b)b.addEventListener('keypress',function(e){{" +
+                "if(e.key.length==1&&!e.ctrlKey&&'{1}'.indexOf(e.key)<0)e.preventDefault();}});}})();</script>",
+                ClientIdOf(TargetControlID), HttpUtility.JavaScriptStringEncode(valid)));
+        }
     }
 
     public class NumericUpDownExtender : ExtenderControlBase
@@ -54,7 +64,6 @@ namespace AjaxControlToolkit
         public double Minimum { get; set; }
         public double Maximum { get; set; }
         public double Step { get; set; }
-        public int Width { get; set; }
         public string TargetButtonUpID { get; set; }
         public string TargetButtonDownID { get; set; }
 
@@ -72,8 +81,8 @@ namespace AjaxControlToolkit
             writer.Write(string.Format(CultureInfo.InvariantCulture,
                 "<script>(function(){{var b=document.getElementById('{0}');" +
                 "function step(d){{var v=parseFloat(b.value);if(isNaN(v))v={3};v=Math.min({2},Math.max({3},v+d));b.value=v;return false;}}" +
-                "document.getElementById('{4}').onclick=function(){{return step({1});}};" +
-                "document.getElementById('{5}').onclick=function(){{return step(-{1});}};}})();</script>",
+                "document.getElementById('{4}').addEventListener('click',function(e){{e.preventDefault();step({1});}});" +
+                "document.getElementById('{5}').addEventListener('click',function(e){{e.preventDefault();step(-{1});}});}})();</script>",
                 ClientIdOf(TargetControlID), Step, Maximum, Minimum, ClientIdOf(TargetButtonUpID), ClientIdOf(TargetButtonDownID)));
         }
     }

@@ -21,7 +21,7 @@ public partial class NodeMonitorTab_Search : System.Web.UI.UserControl
         if (strNodeID != "" && strNodeID != "0")
             dvNodes.RowFilter = String.Format("NodeID={0}", strNodeID);
         if (dvNodes.RowFilter == "" || dvNodes.Count == 0)
-            dvNodes.RowFilter = String.Format("NodeName like '%{0}%'", txtSearchNode.Text.Replace("'", "''").Replace("[", "[[]").Replace("%", "[%]").Replace("*", "[*]"));
+            dvNodes.RowFilter = String.Format("NodeName like '%{0}%'", txtSearchNode.Text);
 
         gvSearchResult.DataSource = dvNodes;
         gvSearchResult.DataBind();

@@ -92,7 +92,7 @@ BEGIN
   FROM WPT_Nodes n
   JOIN WPT_FwdChannelData f ON f.ID = (SELECT MAX(x.ID) FROM WPT_FwdChannelData x WHERE x.OrginatorID = n.ID)
   LEFT JOIN (SELECT OrginatorID, MIN(Weakest) AS RSSIMin, ROUND(AVG(Weakest)) AS RSSIAvgMin
-             FROM (SELECT x.ID, x.OrginatorID, MIN(h.Hop) AS Weakest
+             FROM (SELECT x.OrginatorID, MIN(h.Hop) AS Weakest
                    FROM WPT_FwdChannelData x, JSON_TABLE(CONCAT('[', REPLACE(TRIM(x.RSSI), ' ', ','), ']'), '$[*]' COLUMNS (Hop INT PATH '$')) h
                    WHERE x.RSSI IS NOT NULL AND x.RSSI <> '' GROUP BY x.ID, x.OrginatorID) w
              GROUP BY OrginatorID) r ON r.OrginatorID = n.ID

@@ -53,8 +53,8 @@ namespace AjaxControlToolkit
                 return;
             string valid = ((FilterType & FilterTypes.Numbers) != 0 ? "0123456789" : "") + ((FilterType & FilterTypes.Custom) != 0 ? ValidChars : "");
             writer.Write(string.Format(
-                "<script>(function(){{var b=document.getElementById('{0}');if(b)b.addEventListener('keypress',function(e){{" +
-                "if(e.key.length==1&&!e.ctrlKey&&'{1}'.indexOf(e.key)<0)e.preventDefault();}});}})();</script>",
+                "<script>document.getElementById('{0}').addEventListener('keypress',function(e){{" +
+                "if(e.key.length==1&&!e.ctrlKey&&'{1}'.indexOf(e.key)<0)e.preventDefault();}});</script>",
                 ClientIdOf(TargetControlID), HttpUtility.JavaScriptStringEncode(valid)));
         }
     }
@@ -80,7 +80,7 @@ namespace AjaxControlToolkit
                 return;
             writer.Write(string.Format(CultureInfo.InvariantCulture,
                 "<script>(function(){{var b=document.getElementById('{0}');" +
-                "function step(d){{var v=parseFloat(b.value);if(isNaN(v))v={3};v=Math.min({2},Math.max({3},v+d));b.value=v;return false;}}" +
+                "function step(d){{var v=parseFloat(b.value);if(isNaN(v))v={3};v=Math.min({2},Math.max({3},v+d));b.value=v;}}" +
                 "document.getElementById('{4}').addEventListener('click',function(e){{e.preventDefault();step({1});}});" +
                 "document.getElementById('{5}').addEventListener('click',function(e){{e.preventDefault();step(-{1});}});}})();</script>",
                 ClientIdOf(TargetControlID), Step, Maximum, Minimum, ClientIdOf(TargetButtonUpID), ClientIdOf(TargetButtonDownID)));

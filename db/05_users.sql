@@ -2,7 +2,7 @@
 USE dbo;
 DELIMITER //
 
--- Adds a user, or updates an existing one.
+-- Adds a user, or updates an existing one; an update with a blank password keeps the stored one.
 CREATE PROCEDURE usp_InsertUserDetails(IN p_UserId VARCHAR(50), IN p_UserName VARCHAR(100), IN p_Password VARCHAR(100),
   IN p_Location VARCHAR(100), IN p_EmailID VARCHAR(100), IN p_Phone VARCHAR(30), IN p_PhonePrefix VARCHAR(10),
   IN p_UserType INT, IN p_CreatedBy VARCHAR(50), OUT p_ErrorMsg VARCHAR(1000))
@@ -10,7 +10,7 @@ BEGIN
   SET p_ErrorMsg = '';
   INSERT INTO WPT_Users (UserID, UserName, Password, Location, Email, Phone, PhonePrefix, UserType, CreatedBy, CreatedDate)
   VALUES (p_UserId, p_UserName, IFNULL(p_Password, ''), p_Location, p_EmailID, p_Phone, p_PhonePrefix, p_UserType, p_CreatedBy, NOW())
-  ON DUPLICATE KEY UPDATE UserName = VALUES(UserName), Password = VALUES(Password), Location = VALUES(Location),
+  ON DUPLICATE KEY UPDATE UserName = VALUES(UserName), Password = IF(VALUES(Password) = '', Password, VALUES(Password)), Location = VALUES(Location),
     Email = VALUES(Email), Phone = VALUES(Phone), PhonePrefix = VALUES(PhonePrefix), UserType = VALUES(UserType);
 END //
 

@@ -23,10 +23,12 @@ BEGIN
 END //
 
 CREATE PROCEDURE usp_UpdateAlarmLimit(IN p_SetPointMinVal INT, IN p_SetPointMaxVal INT, IN p_SetPointLowLimit INT, IN p_SetPointHighLimit INT,
-                                      IN p_AmbLowLimit INT, IN p_AmbHighLimit INT, IN p_BatteryAlarmLimit INT)
+                                      IN p_AmbLowLimit INT, IN p_AmbHighLimit INT, IN p_PressureLowLimit INT, IN p_PressureHighLimit INT,
+                                      IN p_BatteryAlarmLimit INT)
 BEGIN
   UPDATE WPT_NetworkSettings SET SetPointMinVal = p_SetPointMinVal, SetPointMaxVal = p_SetPointMaxVal, SetPointLowLimit = p_SetPointLowLimit,
-    SetPointHighLimit = p_SetPointHighLimit, AmbLowLimit = p_AmbLowLimit, AmbHighLimit = p_AmbHighLimit, BatteryAlarmLimit = p_BatteryAlarmLimit;
+    SetPointHighLimit = p_SetPointHighLimit, AmbLowLimit = p_AmbLowLimit, AmbHighLimit = p_AmbHighLimit, PressureLowLimit = p_PressureLowLimit,
+    PressureHighLimit = p_PressureHighLimit, BatteryAlarmLimit = p_BatteryAlarmLimit;
 END //
 
 DELIMITER ;

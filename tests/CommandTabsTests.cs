@@ -50,6 +50,12 @@ namespace WPT.Tests
             site.Post("btnClear");
             Assert.Contains("Calibration cleared", site.Text("gvCalibrationStatus"));
             Assert.Equal("2 0", string.Join(" ", Site.Rows("SELECT Param1 FROM WPT_BackChannelData WHERE Command = 10 ORDER BY ID").Select(r => r[0])));
+
+            // In group mode a pending command of any member prompts, even when a later member has none.
+            Site.Execute("INSERT INTO WPT_Nodes (ID, NodeName, NetworkID, IsDeadband) VALUES (259, 'Room C', 1, 0); INSERT INTO WPT_NodeGroupDetails VALUES (1, 259);");
+            site.Post("AutoCalibration1$CommandSettings1$btnGo", Form("ctl00$ContentPlaceHolder1$AutoCalibration1$CommandSettings1$CommandMode", "rbtnNodeGroup",
+                "AutoCalibration1$CommandSettings1$ddlNodeGroup", "1"));
+            Assert.Contains("return confirm('A Auto Calibration command is still pending for node 0101.", site.Attr("btnCalibrate", "onclick"));
         }
 
         [Fact]
@@ -97,7 +103,14 @@ namespace WPT.Tests
         [Fact]
         public void RawDataQueryDownloadsEveryResultSet()
         {
+            DateTime now = DateTime.Now;
             Site site = OpenTab(8);
+            Dictionary<string, string> form = site.FormFields();
+            Assert.Equal(now.ToString("h:00 tt") + " " + (now.Hour == 12 ? now : now.AddHours(1)).ToString("h:00 tt"),
+                form[site.Name("RawDataQuery1$StartTime_DropDownList")] + " " + form[site.Name("RawDataQuery1$EndTime_DropDownList")]);
+            site.Post("RawDataQuery1$btnGetRawData", Form("RawDataQuery1$txtNodeIDs", "0101,01G2"));
+            Assert.StartsWith("Failed to get rawdata.", site.Text("RawDataQuery1_objWPT_DisplayMessage_lblMessage"));
+
             site.Post("RawDataQuery1$btnGetRawData", Form("RawDataQuery1$txtNodeIDs", "0101,0102"));
             string[] lines = site.Html.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal("NodeID\tNodeName\tLocation\tBACnetObjectID\tNetworkID\tIsDeadband\t", lines[0]);

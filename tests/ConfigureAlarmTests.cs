@@ -49,15 +49,16 @@ namespace WPT.Tests
         }
 
         [Fact]
-        public void AlarmLimitsAreShownAndSavedWithTheBatteryLimit()
+        public void AlarmLimitsAreShownAndSavedWithTheBatteryAndPressureLimits()
         {
+            Site.Execute("UPDATE WPT_NetworkSettings SET PressureLowLimit = 5, PressureHighLimit = 25");
             Site site = Site.LoggedIn().Get("WPT_ConfigureAlarm.aspx");
             site.Post(null, eventTarget: "ctl00$ContentPlaceHolder1$menuAlarm", eventArgument: "1");
             Assert.Equal("55", site.Attr("txtSetTempMinVal", "value"));
             Assert.Equal("85", site.Attr("txtSetTempMaxVal", "value"));
             site.Post("NetworkSettings1$btnUpdate", Form("txtSetTempMinVal", "60", "txtSetTempMaxVal", "80", "txtTempHighLimit", "4", "txtTempLowLimit", "5", "ddlBatteryLimit", "50"));
             Assert.Contains("alert('Successfully Updated.')", site.Html);
-            Assert.Equal("60 80 5 4 50", string.Join(" ", Site.Rows("SELECT SetPointMinVal, SetPointMaxVal, AmbLowLimit, AmbHighLimit, BatteryAlarmLimit FROM WPT_NetworkSettings").Single()));
+            Assert.Equal("60 80 5 4 0 30 50", string.Join(" ", Site.Rows("SELECT SetPointMinVal, SetPointMaxVal, AmbLowLimit, AmbHighLimit, PressureLowLimit, PressureHighLimit, BatteryAlarmLimit FROM WPT_NetworkSettings").Single()));
         }
     }
 }

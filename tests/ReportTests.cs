@@ -93,6 +93,12 @@ namespace WPT.Tests
             Assert.Equal(1 + 24, Regex.Matches(site.Html, "title=\"0102_ZoneTemp").Count);
             Assert.Contains("title=\"0101_ZoneTemp\n Timestamp=", site.Html);
 
+            // A listed node without readings in the period leaves the nodes after it plotted.
+            form[Prefix + "TrendReport1$txtNodeIDs"] = "012C,0101";
+            site.Post(Prefix + "TrendReport1$btnViewChart", form);
+            Assert.Contains("title=\"0101_ZoneTemp\n Timestamp=", site.Html);
+            form[Prefix + "TrendReport1$txtNodeIDs"] = "0101,0102";
+
             site.Post(Prefix + "TrendReport1$Export_Button", form);
             string[] lines = Lines(site);
             Assert.StartsWith("NodeID\tAmbient Temp(F)\tSet Temp(F)\tCreatedTime", lines[0]);

@@ -29,6 +29,8 @@ namespace WPT.Tests
         {
             Site site = Site.LoggedIn().Get("Schedule.aspx");
             Assert.Equal("1", Selected(site, "TimePicker1$ddlHour"));
+            // The first level is picked in two-point mode; the four levels still alternate from it.
+            site.Post(null, new Dictionary<string, string> { { "ddlSetPoint1", "0" } }, "ctl00$ContentPlaceHolder1$SetPointSettings1$ddlSetPoint1");
             site.Post(null, new Dictionary<string, string> { { "ctl00$ContentPlaceHolder1$SetPointSettings1$SetPointCount", "rdFourSetPoint" } },
                 "ctl00$ContentPlaceHolder1$SetPointSettings1$rdFourSetPoint");
             site.Post("btnSave", new Dictionary<string, string>
@@ -38,7 +40,7 @@ namespace WPT.Tests
                 { "TimePicker7$ddlHour", "6" }, { "TimePicker7$ddlAMPM", "PM" }
             });
             Assert.Contains("alert('Successfully Saved.')", site.Html);
-            Assert.Equal("1:07:00:1 2:11:30:0 3:13:00:1 4:18:00:0", string.Join(" ", Site.Rows(
+            Assert.Equal("1:07:00:0 2:11:30:1 3:13:00:0 4:18:00:1", string.Join(" ", Site.Rows(
                 "SELECT s.SetPointNo, s.SetPointTime, s.SetPointTemp FROM WPT_Profile p JOIN WPT_ProfileSetPoints s ON s.ProfileID = p.ID " +
                 "WHERE p.NodeGroupID = 1 AND p.ProfileTypeID = 1 AND p.StatusID = 1 AND s.StatusID = 1 ORDER BY s.SetPointNo").Select(r => r[0] + ":" + r[1] + ":" + r[2])));
 

@@ -33,8 +33,9 @@ namespace WPT.Tests
             site.Post(null, eventTarget: site.Name("GridView1"), eventArgument: "Select$1");
             Assert.Equal("jane", site.Attr("txtUserID", "value"));
             Assert.Equal("Update", site.Attr("UserInfo1$btnAdd", "value"));
+            Assert.DoesNotContain("Secret1", site.Html);
             site.Post("UserInfo1$btnAdd", Form("txtUserName", "Jane Doe", "ddlUserType", "9"));
-            Assert.Equal("Jane Doe 9", string.Join(" ", Site.Rows("SELECT UserName, UserType FROM WPT_Users WHERE UserID = 'jane'").Single()));
+            Assert.Equal("Jane Doe 9 Secret1", string.Join(" ", Site.Rows("SELECT UserName, UserType, Password FROM WPT_Users WHERE UserID = 'jane'").Single()));
 
             site.Post("GridView1$ctl03$btnDelete");
             Assert.Equal(0, Site.Int("SELECT COUNT(*) FROM WPT_Users WHERE UserID = 'jane'"));
@@ -55,6 +56,7 @@ namespace WPT.Tests
             site.Post("imgbtnSelect", Form("lstAvailableUsers", "operator"));
             site.Post("UserGroup1$btnAdd", Form("txtGroupName", "Night shift"));
             Assert.Equal(2, Site.Int("SELECT COUNT(*) FROM WPT_UserGroupDetails"));
+            Assert.Equal("Add", site.Attr("UserGroup1$btnAdd", "value"));
 
             site.Post("UserGroup1$btnAdd", Form("txtGroupName", "Day shift"));
             Assert.Equal("Day shift,Night shift", string.Join(",", Site.Rows("SELECT GroupName FROM WPT_UserGroups ORDER BY GroupName").Select(r => r[0])));

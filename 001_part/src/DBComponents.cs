@@ -443,6 +443,8 @@ public class DBComponents
         db.AddInParameter(dbcommand, "@p_SetPointHighLimit", DbType.Int32, SetPointHighLimit);
         db.AddInParameter(dbcommand, "@p_AmbLowLimit", DbType.Int32, AmbLowLimit);
         db.AddInParameter(dbcommand, "@p_AmbHighLimit", DbType.Int32, AmbHighLimit);
+        db.AddInParameter(dbcommand, "@p_PressureLowLimit", DbType.Int32, PressureLowLimit);
+        db.AddInParameter(dbcommand, "@p_PressureHighLimit", DbType.Int32, PressureHighLimit);
         db.AddInParameter(dbcommand, "@p_BatteryAlarmLimit", DbType.Int32, BatteryAlarmLimit);
         executeNonQuery(db, dbcommand);
     }
@@ -1110,7 +1112,7 @@ public class DBComponents
         Database db = DatabaseFactory.CreateDatabase();
         string strSQL = "";
         strSQL = "Select SetTemp,AmbientTemp,DeadbandSpan,b.OrginatorID,a.LastRec from  (SELECT	OrginatorID, MAX(CreatedTime) AS LastRec  FROM	dbo.WPT_FwdChannelData  GROUP BY OrginatorID) a "+
-                 " JOIN WPT_FwdChannelData b on b.CreatedTime=a.LastRec  Where a.OrginatorID in (select NodeID from WPT_NodeGroupDetails where NodeGroupID=" + groupID + ")" +
+                 " JOIN WPT_FwdChannelData b on b.CreatedTime=a.LastRec AND b.OrginatorID=a.OrginatorID  Where a.OrginatorID in (select NodeID from WPT_NodeGroupDetails where NodeGroupID=" + groupID + ")" +
                  " ORDER BY b.OrginatorID DESC ";
         DbCommand dbcommand = db.GetSqlStringCommand(strSQL);
 

@@ -71,8 +71,8 @@ public partial class Commands_AutoCalibration : System.Web.UI.UserControl , IGoE
             {
                 bool isDeadband = false;
                 WPT_Common commonClient = new WPT_Common();
-                // Each non-deadband row overwrites the button attributes, so the last such node in
-                // the table decides whether a prompt is shown.
+                // The first non-deadband node with a pending command sets the prompt; until one is
+                // found, each non-deadband row clears any prompt left from an earlier request.
                 for (int i = 0; i < dataTable.Rows.Count; i++)
                 {
                     isDeadband = bool.Parse(dataTable.Rows[i]["IsDeadband"].ToString());
@@ -85,6 +85,7 @@ public partial class Commands_AutoCalibration : System.Web.UI.UserControl , IGoE
                         {
                             btnCalibrate.Attributes.Add("onclick", "javascript:return confirm('" + commonClient.BCDAlertMessage(nodeIntID, bcdCommandID, commonClient.constintCmdTempOffset) + "')");
                             btnClear.Attributes.Add("onclick", "javascript:return confirm('" + commonClient.BCDAlertMessage(nodeIntID, bcdCommandID, commonClient.constintCmdTempOffset) + "')");
+                            break;
                         }
                         else
                         {

@@ -132,13 +132,12 @@ public partial class Commands_NodeStatus: System.Web.UI.UserControl
                 row.Cells[RSSICurrent_Index].Text = objBusinessLayer.getScaledRSSI(iMinRSSICurrent.ToString());
 
                 // GridView renders empty bound cells as "&nbsp;", so both forms count as missing.
-                // A missing min or average-min falls back to the raw current minimum, which must
-                // be copied before line 125 is scaled again; otherwise the already-scaled text
-                // would be scaled twice.
+                // A missing min or average-min falls back to the raw current minimum, not to the
+                // already-scaled current cell, so that it is scaled only once below.
                 if (row.Cells[RSSIMIN_Index].Text == "" || row.Cells[RSSIMIN_Index].Text == "&nbsp;")
-                    row.Cells[RSSIMIN_Index].Text = row.Cells[RSSICurrent_Index].Text;
+                    row.Cells[RSSIMIN_Index].Text = iMinRSSICurrent.ToString();
                 if (row.Cells[RSSIAVGMIN_Index].Text == "" || row.Cells[RSSIAVGMIN_Index].Text == "&nbsp;")
-                    row.Cells[RSSIAVGMIN_Index].Text = row.Cells[RSSICurrent_Index].Text;
+                    row.Cells[RSSIAVGMIN_Index].Text = iMinRSSICurrent.ToString();
 
                 row.Cells[RSSIMIN_Index].Text = objBusinessLayer.getScaledRSSI(row.Cells[RSSIMIN_Index].Text);
                 row.Cells[RSSIAVGMIN_Index].Text = objBusinessLayer.getScaledRSSI(row.Cells[RSSIAVGMIN_Index].Text);

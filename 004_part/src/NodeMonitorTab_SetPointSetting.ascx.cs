@@ -282,11 +282,12 @@ public class NodeMonitorTab_SetPointSettings : System.Web.UI.UserControl
     /// <param name="e"></param>
     protected void rdFourSetPoint_CheckedChanged(object sender, EventArgs e)
     {
-        // Point 2 again follows from 5 and 1. The locks on 3, 4 and 8 are applied by PreRender,
-        // not here.
+        // Point 2 again follows from 5 and 1, and levels 2 to 4 alternate from level 1. The locks
+        // on 3, 4 and 8 are applied by PreRender, not here.
         if (this.rdFourSetPoint.Checked)
         {
             this.rbTwoSetPoint.Checked = false;
+            this.ddlSetPoint1_SelectedIndexChanged(sender, e);
             this.panel4SetPoint.Visible = true;
             this.ddlSetPoint4.Enabled = false;
             this.TimePicker2.Enabled = false;
@@ -314,8 +315,8 @@ public class NodeMonitorTab_SetPointSettings : System.Web.UI.UserControl
         if (firstSetPoint == "0")
             otherSetPoint = "1";
 
-        // Points 3 and 4 are filled only in four-point mode. Otherwise they keep their old values,
-        // and panel4SetPoint is hidden.
+        // Points 3 and 4 are filled only in four-point mode; switching to it fills them from here.
+        // Otherwise they keep their old values, and panel4SetPoint is hidden.
         if (this.rdFourSetPoint.Checked)
         {
             this.ddlSetPoint2.SelectedValue = otherSetPoint;

@@ -52,8 +52,8 @@ public class WPT_RptDailyPerformance : System.Web.UI.UserControl
         {
             txtStartDate.Text = DateTime.Now.AddDays(-1).ToString().Split(' ')[0];
             txtEndDate.Text = DateTime.Now.ToString().Split(' ')[0];
-            StartTime_DropDownList.Text = DateTime.Now.Hour + ":00 " + DateTime.Now.ToString().Split(' ')[2];
-            EndTime_DropDownList.Text = DateTime.Now.Hour + ":00 " + DateTime.Now.ToString().Split(' ')[2];
+            StartTime_DropDownList.Text = DateTime.Now.ToString("h:00 tt");
+            EndTime_DropDownList.Text = DateTime.Now.ToString("h:00 tt");
 
             if (DateTime.Now.Hour == 12)
             {
@@ -62,8 +62,8 @@ public class WPT_RptDailyPerformance : System.Web.UI.UserControl
             }
             else
             {
-                StartTime_DropDownList.SelectedValue = (DateTime.Now.Hour - 12) + ":00 " + DateTime.Now.ToString().Split(' ')[2];
-                EndTime_DropDownList.SelectedValue = (DateTime.Now.Hour - 11) + ":00 " + DateTime.Now.ToString().Split(' ')[2];
+                StartTime_DropDownList.SelectedValue = DateTime.Now.ToString("h:00 tt");
+                EndTime_DropDownList.SelectedValue = DateTime.Now.AddHours(1).ToString("h:00 tt");
             }
         }
     }

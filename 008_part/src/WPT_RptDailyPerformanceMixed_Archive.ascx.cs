@@ -60,11 +60,11 @@ public class WPT_RptDailyPerformanceMixed_Archive : System.Web.UI.UserControl
             // part of the current culture's DateTime string is used.
             txtStartDate.Text = DateTime.Now.AddDays(-1).ToString().Split(' ')[0];
             txtEndDate.Text = DateTime.Now.ToString().Split(' ')[0];
-            // Split(' ')[2] assumes the current culture formats times with a trailing AM/PM
+            // Split(' ')[2] below assumes the current culture formats times with a trailing AM/PM
             // marker, such as "1/2/2024 3:04:05 PM". Under a 24-hour culture there is no index 2,
             // and this throws.
-            StartTime_DropDownList.Text = DateTime.Now.Hour + ":00 " + DateTime.Now.ToString().Split(' ')[2];
-            EndTime_DropDownList.Text = DateTime.Now.Hour + ":00 " + DateTime.Now.ToString().Split(' ')[2];
+            StartTime_DropDownList.Text = DateTime.Now.ToString("h:00 tt");
+            EndTime_DropDownList.Text = DateTime.Now.ToString("h:00 tt");
 
             if (DateTime.Now.Hour == 12)
             {
@@ -87,7 +87,7 @@ public class WPT_RptDailyPerformanceMixed_Archive : System.Web.UI.UserControl
             }
             else if (DateTime.Now.Hour < 12)
             {
-                StartTime_DropDownList.SelectedValue = (DateTime.Now.Hour - 12) + ":00 " + DateTime.Now.ToString().Split(' ')[2];
+                StartTime_DropDownList.SelectedValue = DateTime.Now.ToString("h:00 tt");
                 EndTime_DropDownList.SelectedValue = (DateTime.Now.Hour + 1) + ":00 " + DateTime.Now.ToString().Split(' ')[2];
                 if (DateTime.Now.Hour == 11 && DateTime.Now.ToString().Split(' ')[2] == "AM")
                 {

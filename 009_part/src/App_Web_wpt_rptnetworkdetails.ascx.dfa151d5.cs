@@ -165,9 +165,9 @@ public class WPT_RptNetworkDetails : System.Web.UI.UserControl {
         }
 
     protected void BACnet_Update_Button_Click(object sender, System.EventArgs e) {
-            // The checks short-circuit: the empty check runs before int.Parse. Text that is not
-            // numeric still makes int.Parse throw. Only values from 1 to 255 are saved.
-            if ((((this.tbVID.Text.ToString() != "") 
+            // The checks short-circuit: the validators and the empty check run before int.Parse,
+            // so only numbers from 1 to 255 are parsed and saved.
+            if ((this.Page.IsValid && ((this.tbVID.Text.ToString() != "") 
                         && ((this.objDBComponent.GetSysConfigValue("BACnetVirtualNID") != this.tbVID.Text.ToString()) 
                         && ((int.Parse(this.tbVID.Text.ToString()) > 0) 
                         && (int.Parse(this.tbVID.Text.ToString()) < 256)))))) {

@@ -445,9 +445,9 @@ public class WPT_Graph : System.Web.UI.UserControl
                             int _spt = 0;
                             int _cat = 0;
                             // Non-null values in columns 7 and 8 (cool-above and heat-below) on
-                            // the node's first row mark it as a P3T node. If the filter returns no
-                            // rows, Rows[0] throws and plotting stops.
-                            if (dataTable.Rows[0].ItemArray[7] != DBNull.Value && dataTable.Rows[0].ItemArray[8] != DBNull.Value)
+                            // the node's first row mark it as a P3T node. A node with no rows in
+                            // the period is not P3T, and its series below are skipped as empty.
+                            if (dataTable.Rows.Count > 0 && dataTable.Rows[0].ItemArray[7] != DBNull.Value && dataTable.Rows[0].ItemArray[8] != DBNull.Value)
                             {
                                 int.TryParse(dataTable.Rows[0].ItemArray[7].ToString(), out _spt);
                                 int.TryParse(dataTable.Rows[0].ItemArray[8].ToString(), out _cat);
@@ -1060,9 +1060,8 @@ public class WPT_Graph : System.Web.UI.UserControl
         if (ddlNodeGroup.SelectedValue != "0")
         {
             NodeList = txtNodeIDs.Text;
-            // The check is a substring test. A group whose text is part of an entry already listed
-            // is therefore not appended.
-            if (txtNodeIDs.Text.Contains(ddlNodeGroup.SelectedItem.Text))
+            // A group whose text already stands in the list as whole entries is not appended.
+            if (("," + txtNodeIDs.Text + ",").Contains("," + ddlNodeGroup.SelectedItem.Text + ","))
             {
                 return;
             }
@@ -1273,7 +1272,7 @@ public class WPT_Graph : System.Web.UI.UserControl
         if (ddlNodeGroup.SelectedValue != "0")
         {
             NodeList = txtNodeIDs.Text;
-            if (txtNodeIDs.Text.Contains(ddlNodeGroup.SelectedItem.Text))
+            if (("," + txtNodeIDs.Text + ",").Contains("," + ddlNodeGroup.SelectedItem.Text + ","))
             {
                 return;
             }

@@ -230,13 +230,11 @@ public partial class Commands_IxteDorSettings : System.Web.UI.UserControl
                     {
                         if (Session["TempUnitF"].ToString() == "0")
                         {
-                            // This assignment replaces any earlier messages instead of appending,
-                            // so only this message reaches the user.
-                            errorMessage = " Invalid Setpoint value. Fixed Setpoint value should be between 13 and 29";
+                            errorMessage += " Invalid Setpoint value. Fixed Setpoint value should be between 13 and 29";
                         }
                         else
                         {
-                            errorMessage = " Invalid Setpoint value. Fixed Setpoint value should be between 55 and 85";
+                            errorMessage += " Invalid Setpoint value. Fixed Setpoint value should be between 55 and 85";
                         }
                     }
                 }

@@ -26,9 +26,9 @@ public partial class Commands_RawDataQuery : System.Web.UI.UserControl
 
             // Token 2 of the culture's date-time string is the AM/PM designator in formats like
             // "M/d/yyyy h:mm:ss tt". The list entries are matched as "h:00 AM/PM" text.
-            StartTime_DropDownList.Text = System.DateTime.Now.Hour.ToString() + ":00 " + System.DateTime.Now.ToString().Split(' ')[2];
+            StartTime_DropDownList.Text = System.DateTime.Now.ToString("h:00 tt");
 
-            EndTime_DropDownList.Text = System.DateTime.Now.Hour.ToString() + ":00 " + System.DateTime.Now.ToString().Split(' ')[2];
+            EndTime_DropDownList.Text = System.DateTime.Now.ToString("h:00 tt");
 
             // At noon Hour is 12 and maps to "12:00 PM" unchanged. Both start and end are set to
             // that same hour.
@@ -39,10 +39,10 @@ public partial class Commands_RawDataQuery : System.Web.UI.UserControl
             }
             else
             {
-                // This converts the 24-hour value to the 12-hour form used by the list items. For
-                // example, Hour 15 gives start "3:00 PM" and end "4:00 PM", since 15 - 11 = 4.
-                StartTime_DropDownList.SelectedValue = (System.DateTime.Now.Hour - 12).ToString() + ":00 " + System.DateTime.Now.ToString().Split(' ')[2];
-                EndTime_DropDownList.SelectedValue = (System.DateTime.Now.Hour - 11).ToString() + ":00 " + System.DateTime.Now.ToString().Split(' ')[2];
+                // This gives the 12-hour form used by the list items. For example, Hour 15 gives
+                // start "3:00 PM" and end "4:00 PM", and Hour 9 gives "9:00 AM" and "10:00 AM".
+                StartTime_DropDownList.SelectedValue = System.DateTime.Now.ToString("h:00 tt");
+                EndTime_DropDownList.SelectedValue = System.DateTime.Now.AddHours(1).ToString("h:00 tt");
             }
         }
         
@@ -96,23 +96,33 @@ public partial class Commands_RawDataQuery : System.Web.UI.UserControl
         }
 
         StringBuilder sb = new StringBuilder();
-        for (int i = 0; i < nodelist.Count(); i++)
+        try
         {
-            if (nodelist[i].Trim() != "")
+            for (int i = 0; i < nodelist.Count(); i++)
             {
-                // The first entry gets no leading comma. For example, "1A,FF" becomes "26,255",
-                // the decimal list the stored procedure receives. Convert.ToInt32 with base 16
-                // throws FormatException on a non-hex entry.
-                if (i != 0)
+                if (nodelist[i].Trim() != "")
                 {
-                    sb.Append("," + Convert.ToInt32(nodelist[i].Trim(),16)).ToString();
+                    // The first ID gets no leading comma. For example, "1A,FF" becomes "26,255",
+                    // the decimal list the stored procedure receives. Convert.ToInt32 with base 16
+                    // throws FormatException on a non-hex entry, which is shown as a failure.
+                    if (sb.Length != 0)
+                    {
+                        sb.Append("," + Convert.ToInt32(nodelist[i].Trim(),16)).ToString();
+                    }
+                    else
+                    {
+                        sb.Append(Convert.ToInt32(nodelist[i].Trim(), 16)).ToString();
+                    }
                 }
-                else
-                {
-                    sb.Append(Convert.ToInt32(nodelist[i].Trim(), 16)).ToString();
-                }
-            }
             
+            }
+        }
+        catch (FormatException ex)
+        {
+            objWPT_DisplayMessage.Message = "Failed to get rawdata." + ex.Message;
+            objWPT_DisplayMessage.DisplayError();
+            objWPT_DisplayMessage.Visible = true;
+            return;
         }
 
         // This guard covers input that held only commas or spaces.
@@ -129,9 +139,8 @@ public partial class Commands_RawDataQuery : System.Web.UI.UserControl
         if (ddlNodeGroup.SelectedValue != "0")
         {
             NodeIDs = txtNodeIDs.Text;
-            // Contains is a substring test, so a group whose text already appears anywhere in the
-            // box is not appended again.
-            if (txtNodeIDs.Text.Contains(ddlNodeGroup.SelectedItem.Text) == true) return;
+            // A group whose text already stands in the box as whole entries is not appended again.
+            if (("," + txtNodeIDs.Text + ",").Contains("," + ddlNodeGroup.SelectedItem.Text + ",") == true) return;
             if (txtNodeIDs.Text == "")
             {
                 NodeIDs = ddlNodeGroup.SelectedItem.Text;
@@ -374,7 +383,7 @@ public partial class Commands_RawDataQuery : System.Web.UI.UserControl
         if (ddlNodeGroup.SelectedValue != "0")
         {
             NodeIDs = txtNodeIDs.Text;
-            if (txtNodeIDs.Text.Contains(ddlNodeGroup.SelectedItem.Text) == true) return;
+            if (("," + txtNodeIDs.Text + ",").Contains("," + ddlNodeGroup.SelectedItem.Text + ",") == true) return;
             if (txtNodeIDs.Text == "")
             {
                 NodeIDs = ddlNodeGroup.SelectedItem.Text;

@@ -13,10 +13,10 @@ public partial class WPT_RptOccOverrideAlarm : System.Web.UI.UserControl
             txtStartDate.Text = DateTime.Now.AddDays(-1).ToString().Split(' ')[0];
             txtEndDate.Text = DateTime.Now.ToString().Split(' ')[0];
 
-            // Split(' ')[2] assumes DateTime.ToString() prints "date time AM/PM" with spaces; a
-            // culture without a designator makes this index throw.
-            StartTime_DropDownList.Text = DateTime.Now.Hour.ToString() + ":00 " + DateTime.Now.ToString().Split(' ')[2];
-            EndTime_DropDownList.Text = DateTime.Now.Hour.ToString() + ":00 " + DateTime.Now.ToString().Split(' ')[2];
+            // Split(' ')[2] below assumes DateTime.ToString() prints "date time AM/PM" with spaces;
+            // a culture without a designator makes this index throw.
+            StartTime_DropDownList.Text = DateTime.Now.ToString("h:00 tt");
+            EndTime_DropDownList.Text = DateTime.Now.ToString("h:00 tt");
 
             // At noon the 24-hour value 12 is already the 12-hour label, so only the end hour
             // wraps to 1.
@@ -44,9 +44,8 @@ public partial class WPT_RptOccOverrideAlarm : System.Web.UI.UserControl
             }
             else if (DateTime.Now.Hour < 12)
             {
-                // Hours before noon print as-is, so midnight gives "0:00 AM", which only matches
-                // an item the list holds.
-                StartTime_DropDownList.SelectedValue = DateTime.Now.Hour.ToString() + ":00 " + DateTime.Now.ToString().Split(' ')[2];
+                // Hours before noon print in 12-hour form, so midnight gives "12:00 AM".
+                StartTime_DropDownList.SelectedValue = DateTime.Now.ToString("h:00 tt");
                 EndTime_DropDownList.SelectedValue = (DateTime.Now.Hour + 1).ToString() + ":00 " + DateTime.Now.ToString().Split(' ')[2];
 
                 // One hour after 11 AM is noon

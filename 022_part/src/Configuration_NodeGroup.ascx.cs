@@ -218,16 +218,16 @@ public class Configuration_NodeGroup : System.Web.UI.UserControl
         int cells = gvNodeGroup.SelectedRow.Cells.Count;
         GridViewRow gridrow = gvNodeGroup.SelectedRow;
         int iNGID = Convert.ToInt32(gvNodeGroup.DataKeys[gridrow.RowIndex]["Node Group ID"].ToString());       
-        // Name and description are read by position as the last two cells. Reordering the grid
-        // columns would break this.
+        // Name and description are read by position as the last two cells, HTML-encoded, so they
+        // are decoded below. Reordering the grid columns would break this.
         string sNGName = gvNodeGroup.SelectedRow.Cells[cells - 2].Text;
         string sDescription = gvNodeGroup.SelectedRow.Cells[cells - 1].Text;
         hdnNodeGroupID.Value = iNGID.ToString();
-        txtGroupName.Text = sNGName;
+        txtGroupName.Text = HttpUtility.HtmlDecode(sNGName);
         // GridView renders an empty cell as "&nbsp;", so that text is turned back into an empty
         // description.
         if (sDescription.Trim() == "&nbsp;") sDescription = "";
-        txtDescription.Text = sDescription;
+        txtDescription.Text = HttpUtility.HtmlDecode(sDescription);
 
         sqlDSSelectedNodes.SelectCommand = string.Format("SELECT ID, NodeName FROM WPT_Nodes WHERE (ID IN (SELECT NodeID FROM WPT_NodeGroupDetails WHERE NodeGroupID={0}))", iNGID);
         lstSelectedNodes.DataBind();

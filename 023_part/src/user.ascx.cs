@@ -25,7 +25,7 @@ public partial class UserInfo_UserInfo : System.Web.UI.UserControl
                 btnAdd.Text = "Add";
                 txtUserID.ReadOnly = false;
             }
-            if (AddUser())
+            if (Session["SecurityLevel"].ToString() == "9" && AddUser())
             {
                 objWPT_DisplayMessage.Message = "Successfully Updated.";
                 objWPT_DisplayMessage.DisplayMessageBox();

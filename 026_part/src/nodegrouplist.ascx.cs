@@ -18,7 +18,7 @@ public class Common_WPT_NodeGroupList : System.Web.UI.UserControl
     {
         // Parses strictly and throws if the selected value is not an integer.
         intNodeGroupID = int.Parse(ddlNodeGroup.SelectedValue);
-        strNodeGroupName = ddlNodeGroup.Text;
+        strNodeGroupName = ddlNodeGroup.SelectedItem.Text;
     }
 
     public int NodeGroupID
@@ -51,11 +51,11 @@ public class Common_WPT_NodeGroupList : System.Web.UI.UserControl
     {
         set
         {
-            ddlNodeGroup.Text = value;
+            ddlNodeGroup.SelectedIndex = ddlNodeGroup.Items.IndexOf(ddlNodeGroup.Items.FindByText(value));
         }
         get
         {
-            return ddlNodeGroup.Text;
+            return ddlNodeGroup.SelectedItem == null ? "" : ddlNodeGroup.SelectedItem.Text;
         }
     }
     /// <summary>

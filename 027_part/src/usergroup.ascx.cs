@@ -58,6 +58,7 @@ public partial class UserInfo_UserGroup : System.Web.UI.UserControl
                 lstSelectedUsers.Items.Clear();
                 txtGroupName.Text = "";
                 hdnGroupID.Value = "0";
+                btnAdd.Text = "Add";
                 
             }
             else
@@ -158,8 +159,8 @@ public partial class UserInfo_UserGroup : System.Web.UI.UserControl
 
         int nGroupID = int.Parse(gvUserGroup.SelectedDataKey["ID"].ToString());
         // Takes the group name from the last cell, so the name column must stay last in the grid.
-        // Cell text is HTML-encoded, so names containing markup characters come back encoded.
-        string strGroupName = gvUserGroup.SelectedRow.Cells[ncell - 1].Text;
+        // Cell text is HTML-encoded, so it is decoded back to the stored name.
+        string strGroupName = HttpUtility.HtmlDecode(gvUserGroup.SelectedRow.Cells[ncell - 1].Text);
         hdnGroupID.Value = nGroupID.ToString();
         txtGroupName.Text = strGroupName;
         // The group ID comes from int.Parse, so only digits reach the formatted SQL text. The

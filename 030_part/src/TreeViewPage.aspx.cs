@@ -129,7 +129,7 @@ public partial class TreeViewPage : System.Web.UI.Page, System.Web.SessionState.
         for (nodecount = 0; nodecount < myTreeView.Nodes[0].ChildNodes.Count; nodecount++)
         {
             temperatureNode = myTreeView.Nodes[0].ChildNodes[nodecount];
-            if (((temperatureNode.Value).Split(';')[0] == wpt.ParseHextoString(txtSearch.Text)) || temperatureNode.Text.ToUpper().Contains(txtSearch.Text.ToUpper()))
+            if (txtSearch.Text != "" && (((temperatureNode.Value).Split(';')[0] == wpt.ParseHextoString(txtSearch.Text)) || temperatureNode.Text.ToUpper().Contains(txtSearch.Text.ToUpper())))
             {
                 temperatureNode.Selected = true;
                 int.TryParse((temperatureNode.Value).Split(';')[0], out ID);

@@ -75,10 +75,10 @@ public class Commands_KeypadLock : System.Web.UI.UserControl, IGoEvent
                 btnLock.Attributes.Clear();
                 btnUnLock.Attributes.Clear();
             }
-            // In node mode a message left from an earlier request is cleared before render while
-            // the panel shows the node; a node that has not communicated keeps its message.
+            // In node mode a message left from an earlier request is cleared before render; one
+            // that this request's handlers set (Message is not kept between requests) is shown.
             // Pending-command warnings appear only through the confirm prompt.
-            if (panelCmdLock.Visible)
+            if (objWPT_DisplayMessage.Message == "")
             {
                 objWPT_DisplayMessage.Message = "";
                 objWPT_DisplayMessage.Visible = false;
@@ -196,7 +196,8 @@ public class Commands_KeypadLock : System.Web.UI.UserControl, IGoEvent
             bool LockFlag=false;
             // In node mode the button text is the only record of the state shown at the last
             // render. "Lock" means the node was shown unlocked, so a lock is sent. The text is
-            // flipped at once so the button shows the opposite action after the postback.
+            // flipped at once so the button shows the opposite action after the postback, and
+            // flipped back below when the send fails.
             if (btnLock.Text == "Lock")
             {
                 LockFlag = true;
@@ -221,6 +222,9 @@ public class Commands_KeypadLock : System.Web.UI.UserControl, IGoEvent
             {
                 BCDUpdationStatus = objBCDCommandBuilder.ChangeKeypadLock(0, CommandSettings1.NodeGroupID,LockFlag);
             }
+            // A send that did not succeed leaves the button as it was.
+            if (!BCDUpdationStatus)
+                btnLock.Text = LockFlag ? "Lock" : "Unlock";
             // If the builder returns false without an error message, no message is shown at all.
             if(BCDUpdationStatus && strErrorMessage == "")
             {

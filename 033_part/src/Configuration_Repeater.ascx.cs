@@ -116,7 +116,7 @@ public partial class Configuration_Repeater : System.Web.UI.UserControl
     }
     /// <summary>
     /// Fills the form with a suggested ID as four uppercase hex digits, skipping an ID whose last
-    /// digit is 0 by adding one: 0x0110 gives "0110", which becomes "0111".
+    /// digit is 0 by adding one: 0x0110 gives "0110", which becomes "0111" with BACnet ID 273.
     /// </summary>
     private void GetNextNodeID()
     {
@@ -132,7 +132,7 @@ public partial class Configuration_Repeater : System.Web.UI.UserControl
             strNextNodeid = string.Format("{0:X4}", iNextNodeAddress);
             if (strNextNodeid.Substring(strNextNodeid.Length - 1, 1) == "0")
             {
-                strNextNodeid = string.Format("{0:X4}", iNextNodeAddress + 1);
+                strNextNodeid = string.Format("{0:X4}", ++iNextNodeAddress);
             }
             txtNodeID.Text = strNextNodeid;
         }
@@ -141,12 +141,11 @@ public partial class Configuration_Repeater : System.Web.UI.UserControl
             strNextNodeid = string.Format("{0:X4}", iNextNodeAddress);
             if (strNextNodeid.Substring(strNextNodeid.Length - 1, 1) == "0")
             {
-                strNextNodeid = string.Format("{0:X4}", iNextNodeAddress + 1);
+                strNextNodeid = string.Format("{0:X4}", ++iNextNodeAddress);
             }
             txtNodeID.Text = strNextNodeid;
         }
-        // This holds the decimal form of iNextNodeAddress from before the +1 skip, so "0111" can
-        // be shown beside 272.
+        // This holds the decimal form of the suggested ID, after any skip.
         txtBacnetID.Text = iNextNodeAddress.ToString();
     }
 

@@ -99,8 +99,8 @@ public partial class Configuration_Node : System.Web.UI.UserControl
             {
                 // The box holds hex, but the ID is sent to the business layer as a decimal string,
                 // e.g. "2A" becomes "42".
-                strRepeaterID = string.Format("{0:d}", int.Parse(txtRepeaterID.Text, NumberStyles.AllowHexSpecifier));
-                iRepeaterID = int.Parse(txtRepeaterID.Text, NumberStyles.HexNumber);
+                strRepeaterID = string.Format("{0:d}", int.Parse(txtRepeaterID.Text.Trim(), NumberStyles.AllowHexSpecifier));
+                iRepeaterID = int.Parse(txtRepeaterID.Text.Trim(), NumberStyles.HexNumber);
 
                 //
                 // validate the repeater ID

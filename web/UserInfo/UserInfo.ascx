@@ -3,7 +3,7 @@
 <table>
     <tr><td>User ID</td><td><asp:TextBox ID="txtUserID" runat="server" /></td></tr>
     <tr><td>User Name</td><td><asp:TextBox ID="txtUserName" runat="server" /></td></tr>
-    <tr><td>Password</td><td><asp:TextBox ID="txtPwd" runat="server" /></td></tr>
+    <tr><td>Password</td><td><asp:TextBox ID="txtPwd" runat="server" TextMode="Password" /></td></tr>
     <tr><td>Location</td><td><asp:TextBox ID="txtLocation" runat="server" /></td></tr>
     <tr><td>E-mail</td><td><asp:TextBox ID="txtEmailID" runat="server" /></td></tr>
     <tr><td>Phone</td><td><asp:TextBox ID="txtPhonePrefix" runat="server" Width="40" /> <asp:TextBox ID="txtPhone" runat="server" /></td></tr>

@@ -80,7 +80,6 @@ public class Commands_KeypadLock : System.Web.UI.UserControl, IGoEvent
             // Pending-command warnings appear only through the confirm prompt.
             if (objWPT_DisplayMessage.Message == "")
             {
-                objWPT_DisplayMessage.Message = "";
                 objWPT_DisplayMessage.Visible = false;
             }
         }
